@@ -1,0 +1,24 @@
+namespace Meldelia.SynoVan.Application.ImportExport.Main.OpenwayMapObjects.Data {
+    using System;
+    using System.Xml.Serialization;
+    using System.CodeDom.Compiler;
+    
+    [GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace="http://www.itron.com/ami/2008/10/data")]
+    [XmlRootAttribute(Namespace="http://www.itron.com/ami/2008/10/data", IsNullable=true)]
+    public enum ReportSelfReadOption {
+        
+        /// <remarks/>
+        None,
+        
+        /// <remarks/>
+        ReportAtStartTime,
+        
+        /// <remarks/>
+        ReportAtEndTime,
+        
+        /// <remarks/>
+        ReportAllInPeriod,
+    }
+}

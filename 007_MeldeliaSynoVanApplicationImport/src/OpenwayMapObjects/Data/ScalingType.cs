@@ -1,0 +1,18 @@
+namespace Meldelia.SynoVan.Application.ImportExport.Main.OpenwayMapObjects.Data {
+    using System;
+    using System.Xml.Serialization;
+    using System.CodeDom.Compiler;
+    
+    [GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [SerializableAttribute()]
+    [XmlTypeAttribute(Namespace="http://www.itron.com/ami/2008/10/data")]
+    [XmlRootAttribute(Namespace="http://www.itron.com/ami/2008/10/data", IsNullable=true)]
+    public enum ScalingType {
+        
+        /// <remarks/>
+        None,
+        
+        /// <remarks/>
+        Scaled,
+    }
+}

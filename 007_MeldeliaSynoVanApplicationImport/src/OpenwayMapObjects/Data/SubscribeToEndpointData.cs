@@ -1,0 +1,25 @@
+namespace Meldelia.SynoVan.Application.ImportExport.Main.OpenwayMapObjects.Data
+{
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.itron.com/ami/2008/10/data")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://www.itron.com/ami/2008/10/data", IsNullable=false)]
+    public class SubscribeToEndpointData {
+        
+        private SubscribeToEndpointDataRequest requestField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public SubscribeToEndpointDataRequest request {
+            get {
+                return requestField;
+            }
+            set {
+                requestField = value;
+            }
+        }
+    }
+}

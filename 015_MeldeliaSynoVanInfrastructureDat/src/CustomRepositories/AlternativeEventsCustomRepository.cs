@@ -1,0 +1,53 @@
+using System;
+using System.Data;
+using Meldelia.SynoVan.Domain.Core;
+using Meldelia.SynoVan.Domain.MainModule;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Exceptions;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Helpers;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Security;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Tracing;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Custom;
+using Meldelia.SynoVan.Infrastructure.Data.Core.Custom;
+using Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomMapping;
+using Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories;
+using Meldelia.SynoVan.Domain.MainModule.Entities;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Security.Enums;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Logging;
+using System.Data.Common;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Localization;
+
+namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
+{
+    /// <summary>
+    /// AlternativeEvents Custom Repository
+    /// </summary>
+    public class AlternativeEventsCustomRepository : CustomGenericRepository<Domain.MainModule.Entities.AlternativeEvents>
+    {
+        public AlternativeEventsCustomRepository(ITraceManager traceManager)
+            : base(traceManager)
+        {
+        }
+
+        public bool RemoveTMP_Events()
+        {
+            PSDataAdapter dataAdapter = new PSDataAdapter();            
+            try
+            {
+                string sql = "DELETE FROM TMP_READINGS_EV WHERE CATEGORY = 8";
+                dataAdapter.SetCommandText(sql, CommandType.Text);                
+                dataAdapter.ExecuteNonQuery(true);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                this.TraceManager.TraceError(new PSException(2020, "Error Delete Temporary Events.", ex), "");
+                return false;
+            }
+            finally
+            {
+                dataAdapter.CloseConnection();
+            }
+        }
+    }
+}

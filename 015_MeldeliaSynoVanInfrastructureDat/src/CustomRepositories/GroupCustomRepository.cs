@@ -1,0 +1,31 @@
+using Meldelia.SynoVan.Domain.Core;
+using Meldelia.SynoVan.Domain.MainModule;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Exceptions;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Helpers;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Security;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Tracing;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Custom;
+using Meldelia.SynoVan.Infrastructure.Data.Core.Custom;
+using Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomMapping;
+using Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories;
+using System.Data.Common;
+using Meldelia.SynoVan.Domain.MainModule.Entities;
+using Meldelia.SynoVan.Domain.Core.LinqHelpers;
+namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
+{
+    /// <summary>
+    /// Group Custom Repository
+    /// </summary>
+    public class GroupCustomRepository : CustomGenericRepository<Domain.MainModule.Entities.Group>, IGroupRepository
+    {
+        public GroupCustomRepository(ITraceManager traceManager)
+            : base(traceManager)
+        {
+        }
+        public Domain.MainModule.Entities.Group GetGroupById(decimal seqNum)
+        {
+            return GetEntityByExpression(u => u.SeqNum == seqNum, seqNum);
+        }
+    }
+}

@@ -21,7 +21,10 @@ namespace Meldelia.SynoVan.Domain.MainModule.Entities
         AcceptData = 0,
         UndoAndStore = 1,
         ShiftToApplication = 2,
-        Log = 3
+        Log = 3,
+        ObserveDST = 4,
+        IgnoreData = 5,
+        ShiftToStandardTime = 6
     }
 
     /// <summary>
@@ -51,6 +54,7 @@ namespace Meldelia.SynoVan.Domain.MainModule.Entities
     /// </summary>
     public enum PSApplicationCode
     {
+        None = 0,
         [Display(ResourceType = typeof(Language), Name = "Caption_Billing")]BI = 1,
         [Display(ResourceType = typeof(Language), Name = "Caption_DataPresentment")]DP = 2,
 
@@ -111,6 +115,7 @@ namespace Meldelia.SynoVan.Domain.MainModule.Entities
     /// </summary>
     public enum PSTransmissionType
     {
+        None = 0,
         [Display(ResourceType = typeof(Language), Name = "Caption_New")]NE = 1,
         [Display(ResourceType = typeof(Language), Name = "Caption_Restransmit")]RE = 2,
         [Display(ResourceType = typeof(Language), Name = "Caption_RetransmitAndUpdate")]RU = 3,
@@ -150,14 +155,18 @@ namespace Meldelia.SynoVan.Domain.MainModule.Entities
 
     public enum TaskType
     {
-        Export=1
+        Export=1,
+        PSExportTask=2,
+        OneTimeTask=3
     }
 
 
     public enum PSLicenseType
     {
         Com_Ind=1,
-        Res=2  
+        Res=2,
+        Standard=3,
+        Advanced=4
     }
 
     /// <summary>
@@ -169,8 +178,31 @@ namespace Meldelia.SynoVan.Domain.MainModule.Entities
         Register=2, 
         Event=3,
         ResidentialRegister=4,
-        ResidentialEvent=5
-        
+        ResidentialEvent=5,
+        FormulatedVariable=6,
+        VirtualVariable=7,
+
+        // Names the importers and savers use for the same kinds: the savers select load profile,
+        // register and event readings by these values, so each name shares the number of its kind.
+        Massmemory=MassMemmory,
+        Median=MassMemmory,
+        LoadProfile=MassMemmory,
+        LP=MassMemmory,
+        Profile=MassMemmory,
+        Interval=MassMemmory,
+        DayReading=MassMemmory,
+        Input=MassMemmory,
+        PowerDeliveredKWH=MassMemmory,
+        Scada=MassMemmory,
+        Cumulative=Register,
+        Registers=Register,
+        MonthReading=Register,
+        MaximunDemand=Register,
+        Status=Register,
+        Continuous=Event,
+        Logbook=Event,
+        NewCumulative=ResidentialRegister,
+        NewEvent=ResidentialEvent
     }
    
 }

@@ -1,6 +1,7 @@
 #pragma warning disable 1591
 
 using System;
+using Meldelia.SynoVan.Domain.Core.Entities;
 
 namespace Meldelia.SynoVan.Domain.MainModule.Entities
 {

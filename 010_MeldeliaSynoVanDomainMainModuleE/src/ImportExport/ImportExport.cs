@@ -15,13 +15,16 @@ namespace Meldelia.SynoVan.Domain.MainModule.Entities.ImportExport
         CMEP=4,
         PQDIF=5,
         IEE=6,
-        MainFrame=7
+        MainFrame=7,
+        SMCExportPivot=8,
+        REQUESTED_VE=9
 
         
     }
 
     public enum ImportType
     {
+        ALL = 0,
         AMRDEF = 1,
         SMC = 2,
         PGEPICA = 3,
@@ -31,6 +34,7 @@ namespace Meldelia.SynoVan.Domain.MainModule.Entities.ImportExport
         IEE = 7, 
         MeterSync = 8,
         MobileImport = 9,
+        AMR = 10,
     }
 
 }

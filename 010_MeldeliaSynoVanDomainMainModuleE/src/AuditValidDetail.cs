@@ -1,0 +1,18 @@
+using Meldelia.SynoVan.Domain.Core.Entities;
+
+namespace Meldelia.SynoVan.Domain.MainModule.Entities
+{
+    /// <summary>
+    /// Self-tracking entity of the EF set AuditValidDetails. Only the EF context names it, so it carries no
+    /// columns, only its change tracker.
+    /// </summary>
+    public class AuditValidDetail : IObjectWithChangeTracker
+    {
+        public ObjectChangeTracker ChangeTracker
+        {
+            get { return _changeTracker ?? (_changeTracker = new ObjectChangeTracker()); }
+            set { _changeTracker = value; }
+        }
+        private ObjectChangeTracker _changeTracker;
+    }
+}

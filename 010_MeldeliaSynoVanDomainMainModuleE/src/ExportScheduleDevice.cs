@@ -1,0 +1,100 @@
+using Meldelia.SynoVan.Domain.Core.Entities;
+using System;
+using System.ComponentModel;
+using System.Runtime.Serialization;
+
+namespace Meldelia.SynoVan.Domain.MainModule.Entities
+{
+    /// <summary>
+    /// Device of an export schedule (EXPORT_SCHEDULE_DEVICE). ExportScheduleId holds the schedule's
+    /// common task id.
+    /// </summary>
+    public class ExportScheduleDevice : IObjectWithChangeTracker, INotifyPropertyChanged
+    {
+        #region Primitive Properties
+
+        public int Id
+        {
+            get { return _id; }
+            set
+            {
+                if (_id != value)
+                {
+                    if (ChangeTracker.ChangeTrackingEnabled && ChangeTracker.State != ObjectState.Added)
+                    {
+                        throw new InvalidOperationException("The property 'Id' is part of the object's key and cannot be changed. Changes to key properties can only be made when the object is not being tracked or is in the Added state.");
+                    }
+                    _id = value;
+                    OnPropertyChanged("Id");
+                }
+            }
+        }
+        private int _id;
+
+        public int ExportScheduleId
+        {
+            get { return _exportScheduleId; }
+            set
+            {
+                if (_exportScheduleId != value)
+                {
+                    _exportScheduleId = value;
+                    OnPropertyChanged("ExportScheduleId");
+                }
+            }
+        }
+        private int _exportScheduleId;
+
+        public string DeviceId
+        {
+            get { return _deviceId; }
+            set
+            {
+                if (_deviceId != value)
+                {
+                    _deviceId = value;
+                    OnPropertyChanged("DeviceId");
+                }
+            }
+        }
+        private string _deviceId;
+
+        #endregion
+
+        #region ChangeTracking
+
+        protected virtual void OnPropertyChanged(String propertyName)
+        {
+            if (ChangeTracker.State != ObjectState.Added && ChangeTracker.State != ObjectState.Deleted)
+            {
+                ChangeTracker.State = ObjectState.Modified;
+            }
+            if (_propertyChanged != null)
+            {
+                _propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        event PropertyChangedEventHandler INotifyPropertyChanged.PropertyChanged
+        {
+            add { _propertyChanged += value; }
+            remove { _propertyChanged -= value; }
+        }
+        private event PropertyChangedEventHandler _propertyChanged;
+
+        public ObjectChangeTracker ChangeTracker
+        {
+            get { return _changeTracker ?? (_changeTracker = new ObjectChangeTracker()); }
+            set { _changeTracker = value; }
+        }
+        private ObjectChangeTracker _changeTracker;
+
+        [OnDeserialized]
+        public void OnDeserializedMethod(StreamingContext context)
+        {
+            ChangeTracker.ChangeTrackingEnabled = true;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,83 @@
+using Meldelia.SynoVan.Domain.Core.Entities;
+using System;
+using System.ComponentModel;
+using System.Runtime.Serialization;
+
+namespace Meldelia.SynoVan.Domain.MainModule.Entities
+{
+    /// <summary>
+    /// Node of the group tree, keyed by its sequence number; LevelId is the level it sits on.
+    /// </summary>
+    public class GroupTree : IObjectWithChangeTracker, INotifyPropertyChanged
+    {
+        #region Primitive Properties
+
+        public decimal SeqNum
+        {
+            get { return _seqNum; }
+            set
+            {
+                if (_seqNum != value)
+                {
+                    if (ChangeTracker.ChangeTrackingEnabled && ChangeTracker.State != ObjectState.Added)
+                    {
+                        throw new InvalidOperationException("The property 'SeqNum' is part of the object's key and cannot be changed. Changes to key properties can only be made when the object is not being tracked or is in the Added state.");
+                    }
+                    _seqNum = value;
+                    OnPropertyChanged("SeqNum");
+                }
+            }
+        }
+        private decimal _seqNum;
+
+        public string LevelId
+        {
+            get { return _levelId; }
+            set
+            {
+                if (_levelId != value)
+                {
+                    _levelId = value;
+                    OnPropertyChanged("LevelId");
+                }
+            }
+        }
+        private string _levelId;
+        #endregion
+
+        #region ChangeTracking
+
+        protected virtual void OnPropertyChanged(String propertyName)
+        {
+            if (ChangeTracker.State != ObjectState.Added && ChangeTracker.State != ObjectState.Deleted)
+            {
+                ChangeTracker.State = ObjectState.Modified;
+            }
+            if (_propertyChanged != null)
+            {
+                _propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        event PropertyChangedEventHandler INotifyPropertyChanged.PropertyChanged
+        {
+            add { _propertyChanged += value; }
+            remove { _propertyChanged -= value; }
+        }
+        private event PropertyChangedEventHandler _propertyChanged;
+
+        public ObjectChangeTracker ChangeTracker
+        {
+            get { return _changeTracker ?? (_changeTracker = new ObjectChangeTracker()); }
+            set { _changeTracker = value; }
+        }
+        private ObjectChangeTracker _changeTracker;
+
+        [OnDeserialized]
+        public void OnDeserializedMethod(StreamingContext context)
+        {
+            ChangeTracker.ChangeTrackingEnabled = true;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,71 @@
+using Meldelia.SynoVan.Domain.Core.Entities;
+using System;
+using System.ComponentModel;
+using System.Runtime.Serialization;
+
+namespace Meldelia.SynoVan.Domain.MainModule.Entities
+{
+    /// <summary>
+    /// Workstation licensed to run scheduled tasks (set LICENSES), keyed by its Owner name.
+    /// </summary>
+    public class LicensedWorkstation : IObjectWithChangeTracker, INotifyPropertyChanged
+    {
+        #region Primitive Properties
+
+        public string Owner
+        {
+            get { return _owner; }
+            set
+            {
+                if (_owner != value)
+                {
+                    if (ChangeTracker.ChangeTrackingEnabled && ChangeTracker.State != ObjectState.Added)
+                    {
+                        throw new InvalidOperationException("The property 'Owner' is part of the object's key and cannot be changed. Changes to key properties can only be made when the object is not being tracked or is in the Added state.");
+                    }
+                    _owner = value;
+                    OnPropertyChanged("Owner");
+                }
+            }
+        }
+        private string _owner;
+
+        #endregion
+
+        #region ChangeTracking
+
+        protected virtual void OnPropertyChanged(String propertyName)
+        {
+            if (ChangeTracker.State != ObjectState.Added && ChangeTracker.State != ObjectState.Deleted)
+            {
+                ChangeTracker.State = ObjectState.Modified;
+            }
+            if (_propertyChanged != null)
+            {
+                _propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        event PropertyChangedEventHandler INotifyPropertyChanged.PropertyChanged
+        {
+            add { _propertyChanged += value; }
+            remove { _propertyChanged -= value; }
+        }
+        private event PropertyChangedEventHandler _propertyChanged;
+
+        public ObjectChangeTracker ChangeTracker
+        {
+            get { return _changeTracker ?? (_changeTracker = new ObjectChangeTracker()); }
+            set { _changeTracker = value; }
+        }
+        private ObjectChangeTracker _changeTracker;
+
+        [OnDeserialized]
+        public void OnDeserializedMethod(StreamingContext context)
+        {
+            ChangeTracker.ChangeTrackingEnabled = true;
+        }
+
+        #endregion
+    }
+}

@@ -12,7 +12,8 @@ using Meldelia.SynoVan.Infrastructure.Data.MainModule.Config;
 using Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories;
 using Meldelia.SynoVan.Infrastructure.Data.MainModule.ImportExport;
 using Meldelia.SynoVan.Infrastructure.Data.MainModule.Valid;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -91,7 +92,7 @@ namespace Meldelia.SynoVan.Infrastructure.CrossCutting.IoC
         private static void InitContainers()
         {
             containersDictionary = new Dictionary<string, IUnityContainer>();
-            var rootContainer = new UnityContainer();
+            IUnityContainer rootContainer = new UnityContainer();
             containersDictionary.Add("RootContext", rootContainer);
             // A child container falls back to its parent for any type it does not register itself.
             // Because ConfigureRealContainer adds nothing, "RealAppContext" resolves exactly what

@@ -49,7 +49,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.Core.Custom
         /// </summary>
         /// <param name="commandText"> nombre del procedimiento almacenado </param>
         /// <param name="commandType"> tipo de comando se envia CommandType.StoredProcedure </param>
-        public void SetCommandText(string commandText, CommandType commandType)
+        public void SetCommandText(string commandText, CommandType commandType = CommandType.Text)
         {
             if (PSConnection.Provider == PSProvider.Sql)
             {

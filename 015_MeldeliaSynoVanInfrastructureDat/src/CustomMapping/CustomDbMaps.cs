@@ -99,7 +99,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomMapping
                     {
                         // When no schema is given, the provider decides: dbo on SQL Server, PRIME
                         // otherwise.
-                        if (PSC.PSConnection.Provider == PSC.PSProvider.SqlServer)
+                        if (PSC.PSConnection.Provider == PSC.PSProvider.Sql)
                             Schema = "dbo";
                         else
                             Schema = "PRIME";
@@ -111,7 +111,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomMapping
                         // PRIME instead of dbo.
                         if (aux.Trim()== "dbo" || string.IsNullOrEmpty(aux))
                         {
-                            if (PSC.PSConnection.Provider == PSC.PSProvider.SqlServer)
+                            if (PSC.PSConnection.Provider == PSC.PSProvider.Sql)
                                 Schema = "dbo";
                             else
                                 Schema = "PRIME";

@@ -17,7 +17,6 @@ using Meldelia.SynoVan.Infrastructure.Data.Core;
 using System.Data.SqlClient;
 using System.Data;
 using System.Data.Common;
-using Meldelia.SynoVan.Infrastructure.Data.Core.Configuration;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Core;
 using System.Text;
 using System;
@@ -454,7 +453,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomMapping
         /// <param name="reader">IDataReader con los valores de los campos de la entidad.</param>
         /// <param name="detailIs">1 si es entidad detalle, 0 si es entidad padre.</param>
         /// <returns>Nueva instancia de <see cref="TEntity" />.</returns>
-        internal TEntity MapEntity(DbDataReader reader, bool detailIs)
+        internal TEntity MapEntity(DbDataReader reader, bool detailIs = false)
         {
             TEntity entity = new TEntity();
 

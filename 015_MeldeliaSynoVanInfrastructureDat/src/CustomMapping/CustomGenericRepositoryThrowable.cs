@@ -189,7 +189,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomMapping
                 String insertTransaction = ConstantHelper.CGR_SAVE_ENTITY_TO_DB;
                 // Only SQL Server gets the scope-identity select appended, so on Oracle the scalar
                 // carries no new key and the id comes from GetEntityId.
-                if (!string.IsNullOrEmpty(this.Mapper.IdentityField) && PSConnection.Provider == PSProvider.SQLServer)
+                if (!string.IsNullOrEmpty(this.Mapper.IdentityField) && PSConnection.Provider == PSProvider.Sql)
                 {
                     insertTransaction += ConstantHelper.CGR_SELECT_SCOPE_IDENTITY;
                 }

@@ -5,7 +5,6 @@ using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Exceptions;
 using Meldelia.SynoVan.Infrastructure.Data.Core.Custom;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Helpers;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Global;
-using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Enums;
 using Meldelia.SynoVan.Domain.MainModule;
 using System;
 using System.Data.Common;
@@ -1000,7 +999,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                 }
             }
 
-            if (PSConnection.Provider == PSProvider.ORACLE)
+            if (PSConnection.Provider == PSProvider.Oracle)
             {
                 // Oracle has no TOP, so ROWNUM limits both the skipped set and the returned rows.
                 // {0} is the page size and {1} the number of rows to skip.

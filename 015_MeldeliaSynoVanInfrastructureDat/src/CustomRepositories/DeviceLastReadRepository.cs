@@ -6,18 +6,13 @@ using Meldelia.SynoVan.Domain.Core;
 using Meldelia.SynoVan.Domain.MainModule;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Exceptions;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Helpers;
-using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Security;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Tracing;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization;
-using Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Custom;
 using Meldelia.SynoVan.Infrastructure.Data.Core.Custom;
 using Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomMapping;
 using Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories;
 using Meldelia.SynoVan.Domain.MainModule.Entities;
-using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Security.Model;
-using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Logging;
 using System.Linq.Expressions;
-using Meldelia.SynoVan.Domain.Core.LinqHelpers;
 using System.Data.Common;
 
 namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories

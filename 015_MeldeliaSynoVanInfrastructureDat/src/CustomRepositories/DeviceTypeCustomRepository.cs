@@ -12,5 +12,10 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
     {
         public DeviceTypeCustomRepository(ITraceManager traceManager) : base(traceManager)
         { }
+
+        public DeviceType GetDeviceTypeById(string deviceTypeId)
+        {
+            return GetEntityByExpression(t => t.DeviceTypeId == deviceTypeId, deviceTypeId);
+        }
     }
 }

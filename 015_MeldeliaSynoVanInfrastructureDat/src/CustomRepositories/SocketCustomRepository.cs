@@ -151,7 +151,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
 						sDev.SocketId = item.SocketId;
 						// Changes are not accepted here; the parent accepts them once, after all
 						// children and removals are done.
-						result = repo.Add (sDev,acceptChanges:false);
+						result = repo.Add (sDev);
 						if (!result) {
 							return result;
 						}
@@ -210,7 +210,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     // socket is returned without a device.
                     if (!(valueNoins is DBNull))
                     {
-                        Device devicen = repoDeviceCustom.MapEntity(reader, preffix: true);
+                        Device devicen = repoDeviceCustom.MapEntity(reader, detailIs: true);
                         SocketDevices sDevicen = new SocketDevices();
                         sDevicen.Device = devicen;
                         // The start date is the current time, not the stored start date of the
@@ -347,7 +347,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     var valueNoins = reader["NOINS"];
                     if (!(valueNoins is DBNull))
                     {
-                        Device devicen = repoDeviceCustom.MapEntity(reader, preffix: true);
+                        Device devicen = repoDeviceCustom.MapEntity(reader, detailIs: true);
                         SocketDevices sDevicen = new SocketDevices();
                         sDevicen.Device = devicen;
                         sDevicen.StartDate = DateTime.Now;

@@ -2,7 +2,6 @@ using Meldelia.SynoVan.Domain.MainModule.Entities;
 using Meldelia.SynoVan.Domain.MainModule;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Tracing;
 using Meldelia.SynoVan.Infrastructure.Data.Core;
-using Meldelia.SynoVan.Infrastructure.Data.Core.Interfaces;
 using System;
 using System.Data;
 using System.Data.Common;

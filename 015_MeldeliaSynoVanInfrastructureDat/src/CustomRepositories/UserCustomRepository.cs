@@ -23,7 +23,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
         /// </summary>
         public User GetUserById( string socketId )
         {
-            return GetEntityByExpression( u => u.Id == socketId );
+            return GetEntityByExpression( u => u.Id == socketId, socketId );
         }
 
         #endregion

@@ -3,7 +3,6 @@ using Meldelia.SynoVan.Domain.MainModule.Entities;
 using Meldelia.SynoVan.Domain.MainModule.ValidSettings;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Tracing;
 using Meldelia.SynoVan.Infrastructure.Data.Core;
-using Meldelia.SynoVan.Infrastructure.Data.Core.Adapters;
 using Meldelia.SynoVan.Infrastructure.Data.Core.Custom;
 using Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomMapping;
 

@@ -4,10 +4,8 @@ using Meldelia.SynoVan.Domain.MainModule;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Exceptions;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Helpers;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Tracing;
-using Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Localization.Device;
 using Meldelia.SynoVan.Infrastructure.Data.Core;
 using Meldelia.SynoVan.Infrastructure.Data.Core.Custom;
-using Meldelia.SynoVan.Infrastructure.Data.Core.Interfaces;
 using Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomMapping;
 using System;
 using System.Collections.Generic;
@@ -15,7 +13,6 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using System.Linq.Expressions;
-using Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Localization.ConstantMessages;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Global;
 
 namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories

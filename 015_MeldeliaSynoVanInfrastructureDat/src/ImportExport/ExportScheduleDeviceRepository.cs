@@ -5,7 +5,6 @@ using Meldelia.SynoVan.Domain.Core.Entities;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Tracing;
 using Meldelia.SynoVan.Infrastructure.Data.Core;
 using Meldelia.SynoVan.Infrastructure.Data.Core.Custom;
-using Meldelia.SynoVan.Infrastructure.Data.Core.Interfaces;
 using Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomMapping;
 using System.Data.Common;
 using System.Linq.Expressions;

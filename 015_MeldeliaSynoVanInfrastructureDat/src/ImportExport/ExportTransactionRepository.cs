@@ -8,7 +8,6 @@ using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Tracing;
 using Meldelia.SynoVan.Infrastructure.Data.Core;
 using Meldelia.SynoVan.Infrastructure.Data.Core.Custom;
 using Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomMapping;
-using Meldelia.SynoVan.Infrastructure.Data.MainModule.Entities;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -147,7 +146,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.ImportExport
         /// <returns></returns>
         public List<LastExportDate> GetDeviceLastExportDates(string deviceId)
         {
-            return GetEntitiesByExpression(x => x.DeviceId == deviceId).ToList();
+            return GetEntitiesByExpression(x => x.DeviceId == deviceId, deviceId).ToList();
         }
         
         /// <summary>

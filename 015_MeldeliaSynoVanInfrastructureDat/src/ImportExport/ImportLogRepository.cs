@@ -7,7 +7,6 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.ImportExport
     using System.Linq;
 
     using CrossCutting.Core.Exceptions;
-    using CrossCutting.Core.Extentions;
     using CrossCutting.Core.Helpers;
     using CrossCutting.Core.Tracing;
 

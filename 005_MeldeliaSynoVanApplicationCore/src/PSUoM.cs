@@ -101,6 +101,27 @@ namespace Meldelia.SynoVan.Application.Core
         /// <summary>
         /// Seconds
         /// </summary>
-        Seconds = 30
+        Seconds = 30,
+        /// <summary>
+        /// Units named by the importers; each keeps its own value because its name is the text
+        /// stored for the variable (DeviceVariableHelper.GetStringFromUoM).
+        /// </summary>
+        Amp = 31,
+        Amps = 32,
+        Count = 33,
+        Dimensionless = 34,
+        DupliconUnit = 35,
+        Generic = 36,
+        kVAR = 37,
+        kVARh = 38,
+        NON = 39,
+        NotDefined = 40,
+        PowerFactor = 41,
+        Pulses = 42,
+        Unknown = 43,
+        usDemandWh = 44,
+        Varh = 45,
+        Volt = 46,
+        WattHr = 47
     }
 }

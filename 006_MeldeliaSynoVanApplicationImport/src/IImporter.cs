@@ -4,7 +4,7 @@ using Meldelia.SynoVan.Domain.Core.Entities;
 using Meldelia.SynoVan.Domain.MainModule.Entities;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.IoC;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Security;
-using Meldelia.SynoVan.Infraestructure.CrossCutting.Global;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Global;
 using System;
 using System.Timers;
 using Meldelia.SynoVan.Domain.MainModule;

@@ -43,6 +43,18 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core
         Virtual = 32,
         Zigbee = 33,
         ZigBeeMaster = 34,
-        ZigBeeSlave = 35
+        ZigBeeSlave = 35,
+        Unknown = 36,
+        Tcp = 37,
+        SerialRadio = 38,
+        SerialRadioBuster = 39,
+        R900 = 40,
+        R900OneWay = 41,
+        R900Relay = 42,
+        PSTCP90 = 43,
+        PSTN = 44,
+        GSM = 45,
+        GPRS = 46,
+        Direct = 47
     }
 }

@@ -13,6 +13,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core
         /// </summary>
         Energy = 1,
         Water = 2,
-        Gas = 3
+        Gas = 3,
+        Electric = Energy
     }
 }

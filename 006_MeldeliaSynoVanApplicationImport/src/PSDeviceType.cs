@@ -158,6 +158,17 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core
             DRACON = 141,
             POWERHAWK_6312_1P = 142,
             POWERHAWK_6312_2P = 143,
-            POWERHAWK_2P_20 = 144
+            POWERHAWK_2P_20 = 144,
+            /// <summary>
+            /// Names the importers use for the types above (AMRDEF maps REX to BasicMeter and
+            /// AGN/AGF to the generic meters; Triacta models 6312-1P, 6312-2P and 2P-20 to the
+            /// POWERHAWK types), so they carry the values of those types.
+            /// </summary>
+            BasicMeter = REX, A3_Collector = A3_COLLECTOR, Alpha = ALPHA, EAWater = EAWATER, EAGas = EAGAS,
+            GenericMeterNics = AGN, GenericMeterFp = AGF,
+            MQ61_Polyphase = POWERHAWK_6312_1P, MQ62_Polyphase = POWERHAWK_6312_2P, MS60_Electric = POWERHAWK_2P_20,
+            A3 = 145,
+            EMRX6D_G3PLCMETER = 146,
+            Undefined = 147
         }
 }

@@ -12,6 +12,16 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core
         ReadingFile,
         OnProgress,
         SavingData,
-        ProgressFinished
+        ProgressFinished,
+        // The importers name the same stages their own way; each name is the stage it marks, and
+        // the last one an importer sets is ProgressFinished, which the folder checker waits for.
+        NotSet = OnStandBy, NOT_STARTED = OnStandBy, None = OnStandBy, Unknown = OnStandBy, Undefined = OnStandBy,
+        Pending = OnStandBy, Inactive = OnStandBy, Normal = OnStandBy, Start = OnStandBy, Irm = OnStandBy,
+        Reading = ReadingFile, Loading = ReadingFile, LOADING_FILE = ReadingFile, LoadingInformation = ReadingFile,
+        Load = ReadingFile, Measure = ReadingFile, Import = ReadingFile, ValidatingDocument = ReadingFile,
+        Processing = OnProgress, Treatment = OnProgress, ValidatingSchema = OnProgress,
+        SAVING_DB = SavingData,
+        Finish = ProgressFinished, Finished = ProgressFinished, FINISHED = ProgressFinished, Complete = ProgressFinished,
+        Completed = ProgressFinished, Loaded = ProgressFinished, Process = ProgressFinished
     }
 }

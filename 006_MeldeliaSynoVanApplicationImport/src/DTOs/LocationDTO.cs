@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 using Meldelia.SynoVan.Domain.MainModule.Entities;
 using Meldelia.SynoVan.Application.ImportExport.Core.Helpers;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.IoC;
-using Meldelia.SynoVan.Infraestructure.CrossCutting.Global;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Global;
 using System.Globalization;
 
 namespace Meldelia.SynoVan.Application.ImportExport.Core.DTOs

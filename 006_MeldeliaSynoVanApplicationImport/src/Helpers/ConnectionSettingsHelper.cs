@@ -1,3 +1,4 @@
+using Meldelia.SynoVan.Domain.MainModule;
 using Meldelia.SynoVan.Domain.MainModule.Entities;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.IoC;
 using System;
@@ -20,14 +21,14 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers
             if (connectionTypes == null)
                 connectionTypes = IoCFactory.Resolve<IConnectionTypeService>().GetConnectionTypes();
             // Throws when no connection type has this id, since Find then returns null.
-            return connectionTypes.Find(conn => conn.ConnectionTypeId == value).ConnType;
+            return (PSConnectionType)connectionTypes.Find(conn => conn.ConnectionTypeId == value).ConnTypeId;
         }
 
         public static string GetConnectionStringFromType(PSConnectionType type)
         {
             if (connectionTypes == null)
                 connectionTypes = IoCFactory.Resolve<IConnectionTypeService>().GetConnectionTypes();
-            return connectionTypes.Find(conn => conn.ConnType == type).ConnectionTypeId;
+            return connectionTypes.Find(conn => conn.ConnTypeId == (int)type).ConnectionTypeId;
         }
 
         /// <summary>

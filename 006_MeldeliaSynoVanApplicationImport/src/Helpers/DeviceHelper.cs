@@ -1,3 +1,4 @@
+using Meldelia.SynoVan.Domain.MainModule;
 using Meldelia.SynoVan.Domain.MainModule.Entities;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.IoC;
 using System;

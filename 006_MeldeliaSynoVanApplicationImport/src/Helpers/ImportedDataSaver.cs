@@ -8,7 +8,6 @@ using Meldelia.SynoVan.Application.ImportExport.Core.Settings;
 using Meldelia.SynoVan.Domain.Core.Entities;
 using Meldelia.SynoVan.Domain.MainModule;
 using Meldelia.SynoVan.Domain.MainModule.Caller;
-using Meldelia.SynoVan.Domain.MainModule.Common;
 using Meldelia.SynoVan.Domain.MainModule.Entities;
 using Meldelia.SynoVan.Domain.MainModule.Entities.Custom;
 using Meldelia.SynoVan.Domain.MainModule.Valid;

@@ -5,7 +5,7 @@ using Meldelia.SynoVan.Domain.MainModule.Entities;
 using Meldelia.SynoVan.Domain.MainModule.Entities.Custom;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.IoC;
 using Meldelia.SynoVan.Domain.MainModule;
-using Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Resources;
+using Resources = Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Resources;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Core;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Tracing;
 using Meldelia.SynoVan.Application.ImportExport.Core.DTOs;

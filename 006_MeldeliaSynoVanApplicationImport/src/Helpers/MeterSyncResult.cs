@@ -7,6 +7,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers
     {
         no_change=0, 
         pass=1,
-        fail=2
+        fail=2,
+        Nothing = no_change, Passed = pass, Failed = fail
     }
 }

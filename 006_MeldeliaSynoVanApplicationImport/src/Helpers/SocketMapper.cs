@@ -1,4 +1,5 @@
 using Meldelia.SynoVan.Application.ImportExport.Core.DTOs;
+using Meldelia.SynoVan.Domain.MainModule;
 using Meldelia.SynoVan.Domain.MainModule.Entities;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.IoC;
 using System;

@@ -731,7 +731,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
                 string name = string.Empty;
                 // Only Integrity and TamperAlert are mapped. Any other indicator is skipped and
                 // flagged as ignored.
-                if (readingQualityIndicatorType.Name == ReadingQualityIndicatorTypeName.Integrity) //Integrity = Meter Health
+                if (readingQualityIndicatorType.Name == ReadingQualityIndicatorTypeName.MeterHealth) //Integrity = Meter Health
                 {
                     name = "Meter Health";
                 }
@@ -920,7 +920,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
                     // StringValue. "True" and "False" parse in any letter case, and other text
                     // throws, which drops the whole status block. Non-boolean values must parse as
                     // numbers under the current culture.
-                    if (status.Type == StatusTypeType.Boolean)
+                    if (status.Type == StatusTypeType.@bool)
                     {
                         statusReading.Value = System.Convert.ToInt32(System.Convert.ToBoolean(status.Value.Trim()));
                         statusReading.StringValue = status.Value;

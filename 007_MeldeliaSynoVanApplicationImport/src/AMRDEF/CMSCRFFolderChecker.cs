@@ -5,7 +5,6 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
     using System.IO;
     using Meldelia.SynoVan.Application.ImportExport.Core;
     using Meldelia.SynoVan.Application.ImportExport.Core.Settings;
-    using Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF.Helpers;
     using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Exceptions;
 
     /// <summary>

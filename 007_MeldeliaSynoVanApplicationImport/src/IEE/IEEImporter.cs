@@ -298,7 +298,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.IEE
                                     // is ignored. UTCDate keeps the unshifted time.
                                     if (this.MeterReadingDocument.ImportExportParameters != null)
                                         if (this.MeterReadingDocument.ImportExportParameters.DataFormat != null)
-                                            if (this.MeterReadingDocument.ImportExportParameters.DataFormat.ReadingTimestampType == time.EXTREME)
+                                            if (this.MeterReadingDocument.ImportExportParameters.DataFormat.ReadingTimestampType == ReadingTimestampType.Utc)
                                                 var_Reading.ReadingDate = var_Reading.ReadingDate.AddHours(tzi.BaseUtcOffset.Hours);
 
                                     // Pulse counts are turned into units, e.g. 12 pulses with

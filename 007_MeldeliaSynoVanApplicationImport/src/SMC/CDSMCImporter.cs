@@ -2,7 +2,6 @@ using Meldelia.SynoVan.Application.ImportExport.Core;
 using Meldelia.SynoVan.Application.ImportExport.Core.DTOs;
 using Meldelia.SynoVan.Application.ImportExport.Core.FileTypes.CharSeparatedFiles;
 using Meldelia.SynoVan.Application.ImportExport.Core.Settings;
-using Meldelia.SynoVan.Application.ImportExport.Main.NPOIUtilities;
 using Meldelia.SynoVan.Application.ImportExport.Main.SMC.Helpers;
 using Meldelia.SynoVan.Domain.MainModule;
 using Meldelia.SynoVan.Domain.MainModule.Entities;

@@ -3,13 +3,12 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers.Savers
     using Application.Core;
     using Domain.Core.Entities;
     using Domain.MainModule;
-    using Domain.MainModule.DTOs.Queries;
     using Domain.MainModule.Entities;
     using Infrastructure.CrossCutting.Globalization.Resources;
     using Infrastructure.CrossCutting.Core.Exceptions;
     using Infrastructure.CrossCutting.IoC;
     using Infrastructure.Data.Core.Custom;
-    using Infraestructure.CrossCutting.Global.Helpers;
+    using Infrastructure.CrossCutting.Global;
     using System;
     using System.Collections.Generic;
     using System.Linq;

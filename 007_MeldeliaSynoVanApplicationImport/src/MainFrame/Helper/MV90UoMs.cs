@@ -5,6 +5,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.MainFrame.Helper
     /// </summary>
     public enum MV90UoMs
     {
+        NotSet = 0,
         kwh = 0x01,
         kwr = 0x02,
         kvarh = 0x03,

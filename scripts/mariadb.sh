@@ -23,7 +23,7 @@ start)
             --auth-root-authentication-method=socket --skip-test-db >"$dir/install.log" 2>&1
     fi
     mariadbd --no-defaults --user=root --datadir="$dir/data" --socket="$sock" --pid-file="$pidfile" \
-        --sql-mode=ORACLE --lower-case-table-names=1 --bind-address=127.0.0.1 --port=3307 \
+        --sql-mode=ORACLE --lower-case-table-names=1 --bind-address=127.0.0.1 --port=3307 --max-connections=2000 \
         --log-error="$dir/error.log" </dev/null >/dev/null 2>&1 &
     for _ in $(seq 60); do
         "${client[@]}" -e 'SELECT 1' >/dev/null 2>&1 && break

@@ -1,15 +1,11 @@
 #!/usr/bin/env bash
-# Builds every project and runs every test project under Mono. Starts the private MariaDB for the
-# data tests when its script is there, and stops it afterwards.
+# Builds every project and runs every test project under Mono, on a private X display (Xvfb) for the
+# WinForms tests. Starts the private MariaDB for the data tests, and stops it afterwards.
 set -u
 cd "$(dirname "$0")/.."
 export MONO_IOMAP=all
-started=
-if [ -x scripts/mariadb.sh ]; then
-    scripts/mariadb.sh start || exit 1
-    started=1
-fi
-dotnet test ImportExport.slnx "$@"
+scripts/mariadb.sh start || exit 1
+xvfb-run -a dotnet test ImportExport.slnx "$@"
 rc=$?
-if [ -n "$started" ]; then scripts/mariadb.sh stop; fi
+scripts/mariadb.sh stop
 exit $rc

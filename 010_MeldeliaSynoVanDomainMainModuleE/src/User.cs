@@ -29,6 +29,20 @@ namespace Meldelia.SynoVan.Domain.MainModule.Entities
             }
         }
         private string _id;
+
+        public string Password
+        {
+            get { return _password; }
+            set
+            {
+                if (_password != value)
+                {
+                    _password = value;
+                    OnPropertyChanged("Password");
+                }
+            }
+        }
+        private string _password;
         #endregion
 
         #region ChangeTracking

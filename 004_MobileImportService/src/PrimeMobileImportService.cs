@@ -4,7 +4,7 @@ using System.ServiceProcess;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Core;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Resources;
-using Meldelia.SynoVan.Infrastructure.CrossCutting.Tracing;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Tracing;
 using Meldelia.SynoVan.Infrastructure.Data.Core;
 using Meldelia.SynoVan.Infrastructure.Data.Core.Custom;
 using System.Runtime.Remoting.Channels.Tcp;
@@ -58,12 +58,14 @@ namespace MobileImportService
 
             //Start Import Logic and Remoting
             Importer.Instance().Start();
+            Exporter.Instance().Start();
             InitializeService();
         }
 
         protected override void OnStop()
         {
             Importer.Instance().Stop();
+            Exporter.Instance().Stop();
         }
 
         private void InitializeService()

@@ -46,16 +46,13 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main
             importResult.importedObject = new PSImportExportType();
             importResult.FileType = "Mobile";
             SetDefaultProgress();
-            // The import starts as soon as the object is built; running is still false until
-            // ImportStart sets it.
-            importTask = Task.Factory.StartNew(ImportStart);
+            // The import starts in ImportFile, as with the other importers (starting it here too ran every file twice).
         }
         #endregion
 
         #region Public methods
         /// <summary>
-        /// Starts another import only if none has been marked as running; because the constructor
-        /// already starts one, a call made before that task sets running can start a second import.
+        /// Starts the import on a background task; later calls do nothing.
         /// </summary>
         public void ImportFile()
         {

@@ -61,6 +61,16 @@ namespace Meldelia.SynoVan.Application.PQDif.MapObjects
         public const int HEADER_SIZE = 64;
 
         /// <summary>
+        /// Element and physical type codes by the names PQDif.cs writes them with.
+        /// </summary>
+        public enum PQDIF_Elements : sbyte
+        {
+            PQDIF_VT_COLLECTION = ID_ELEMENT_TYPE_COLLECTION, PQDIF_VT_VALUE = ID_ELEMENT_TYPE_SCALAR, PQDIF_VT_LIST = ID_ELEMENT_TYPE_VECTOR,
+            PQDIF_VT_CHAR1 = ID_PHYS_TYPE_CHAR1, PQDIF_VT_UINT32 = ID_PHYS_TYPE_UNS_INTEGER4, PQDIF_VT_REAL8 = ID_PHYS_TYPE_REAL8,
+            PQDIF_VT_TIMESTAMP = ID_PHYS_TYPE_TIMESTAMPPQDIF, PQDIF_VT_GUID = ID_PHYS_TYPE_GUID
+        }
+
+        /// <summary>
         /// Keys for GetGuid; the numbers here are lookup keys only and are never written to the
         /// file themselves.
         /// </summary>

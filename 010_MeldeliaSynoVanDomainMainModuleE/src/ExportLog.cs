@@ -3,11 +3,15 @@ using Meldelia.SynoVan.Domain.Core.Entities;
 namespace Meldelia.SynoVan.Domain.MainModule.Entities
 {
     /// <summary>
-    /// Self-tracking entity of the EF set ExportLogs. Its callers only pass it between services and
-    /// repositories, so it carries no columns, only its change tracker.
+    /// Self-tracking entity of the EF set ExportLogs (EXPORT_LOG): one row per export run, swept by
+    /// ExportDate (IExportLogService.CleanExportLog).
     /// </summary>
     public class ExportLog : IObjectWithChangeTracker
     {
+        public int Id { get; set; }
+
+        public System.DateTime ExportDate { get; set; }
+
         public ObjectChangeTracker ChangeTracker
         {
             get { return _changeTracker ?? (_changeTracker = new ObjectChangeTracker()); }

@@ -358,6 +358,10 @@ namespace Meldelia.SynoVan.Infrastructure.CrossCutting.IoC
             container
                 .RegisterType<IExportScheduleRepository, ExportScheduleRepository>(new TransientLifetimeManager());
             container
+                .RegisterType<ISMCExportItemRepository, Data.MainModule.PrimeGuard.SMCExportItemCustomRepository>(new TransientLifetimeManager());
+            container
+                .RegisterType<ISMCCDExportItemRepository, Data.MainModule.PrimeGuard.SMCCDExportItemCustomRepository>(new TransientLifetimeManager());
+            container
                 .RegisterType<ILastExportDateRepository, LastExportDateRepository>(new TransientLifetimeManager());
             container
                 .RegisterType<IExportLogRepository, ExportLogRepository>(new TransientLifetimeManager());

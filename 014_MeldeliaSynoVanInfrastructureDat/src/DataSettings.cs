@@ -52,7 +52,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.Core
             rk.SetValue("Prov", provider.ToString());
             // Reloading puts the values just written into PSConnection, but a ConnectionString
             // already built stays cached until ClearConnection.
-            SetConnectionFromRegistry("");
+            SetConnectionFromRegistry(path);
         }
 
     }

@@ -1146,6 +1146,7 @@ INSERT INTO SYSTEM_SETTINGS (SYSTEM_PARAMETER, SYSTEM_VALUE) VALUES ('LOAD PROFI
 INSERT INTO SYSTEM_SETTINGS (SYSTEM_PARAMETER, SYSTEM_VALUE) VALUES ('LOAD PROFILE DAYS AFTER NOW', '2');
 INSERT INTO SYSTEM_SETTINGS (SYSTEM_PARAMETER, SYSTEM_VALUE) VALUES ('REG EVENT LOWER DATE', '32874');
 INSERT INTO SYSTEM_SETTINGS (SYSTEM_PARAMETER, SYSTEM_VALUE) VALUES ('REG EVENT DAYS AFTER NOW', '2');
+INSERT INTO SYSTEM_SETTINGS (SYSTEM_PARAMETER, SYSTEM_VALUE) VALUES ('HOLES INSERTION TYPE', '0');
 -- The system time zone (first row of TimeZoneDSTService.GetTimeZoneDSTs): no DST, data accepted as
 -- it comes; the rules are the 16-hex-digit form DstObject reads (second Sunday of March and first
 -- Sunday of November, 02:00).
@@ -1155,3 +1156,15 @@ VALUES (0, '0003000002020000', '000B000001020000', 60, '', 0, 0);
 INSERT INTO TIME_SYNC (TIMESYNCENABLE, MINBOUNDARY, MAXBOUNDARY) VALUES ('No', 30, 300);
 -- The login user.
 INSERT INTO USERS (ID, PASSWORD) VALUES ('admin', 'admin');
+-- Device types of the devices the MeterSync, AMRDEF/CMSCRF, Openway and Mobile imports create (ids as
+-- DeviceHelper.GetId gives them). DeviceHelper keeps the types of its first read for the whole process, so
+-- they are here from the start.
+INSERT INTO INSTYPES (IDINSTYPE, DESCRIPTION) VALUES ('A3', 'A3');
+INSERT INTO INSTYPES (IDINSTYPE, DESCRIPTION) VALUES ('Undefined', 'Undefined');
+-- The type of the meters the SMC (DataExchange) tests set up, and that of the Triacta 6320 units the Triacta
+-- import creates.
+INSERT INTO INSTYPES (IDINSTYPE, DESCRIPTION) VALUES ('A1800', 'A1800');
+INSERT INTO INSTYPES (IDINSTYPE, DESCRIPTION) VALUES ('POWERHAWK_2P_20', 'POWERHAWK_2P_20');
+-- The connection type of an imported device that names none (ConnectionSettingsDTO's default, Unknown);
+-- ConnectionSettingsHelper also keeps the types of its first read for the whole process.
+INSERT INTO CONNECTION_TYPES (IDCONN, ID_CONN_TYPE) VALUES ('Unknown', 36);

@@ -183,6 +183,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.DTOs
                                    RegMaxTries = RegMaxTries,
                                    RegPeriod = RegPeriod,
                                    RelayControl = CallScheduleHelper.GetYesNoBoolString(RelayControl),
+                                   RelayAction = RelayAction,
                                    Retries = Retries,
                                    RetryTime = RetryTime,
                                    ScheduleFalg = Convert.ToInt32(ScheduleFalg).ToString(),

@@ -646,7 +646,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.CSV
 
                 // Parsed with a copy of the current culture's number format, so the decimal
                 // separator follows the machine's culture.
-                newReading.Usage = double.Parse(dato, provider);
+                newReading.Value = newReading.Usage = double.Parse(dato, provider);
                 newReading.Flags = "SCADA";
                 newReading.Device = device;
                 newReading.VariableType = PSVarType.Scada;

@@ -308,6 +308,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC
             if (socklist.Count == 0)
             {
                 serial2 = item.SVCNO;
+                WriteLog(item.NUMBER, serial2, "El número de servicio eléctrico no corresponde a ningún cliente configurado en SynoVan.", false, item);
                 return;                
             }
             
@@ -361,6 +362,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC
                                     RelayAction = item.OPTYPE.Contains("Orden de Reconex")? "Close":"Open",
                                     Registers = true
                                 };
+                                WriteRelayFile(device, item);
                             }
                             else
                             {

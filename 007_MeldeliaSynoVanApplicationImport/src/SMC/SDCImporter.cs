@@ -41,14 +41,13 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC
             path = filePath;
             fileName = Path.GetFileNameWithoutExtension(path);
             traceManager = TraceHelper.GetTraceManager(string.Format("ET927_{0}.xml", fileName), maximumFileSize:2000000, rolloverFileCount:2);
-            // The task starts before importResult and progress are set below, so ImportStart can
-            // race with those assignments. Because importTask is already set, ImportFile never
-            // starts a second run.
-            importTask = Task.Factory.StartNew(() => ImportStart());
             importResult.importedObject = new PSImportExportType();
             importResult.SaveSocketDevice = true;
             importResult.FileType = "ET927Configuration";
             SetDefaultProgress();
+            // The task starts once importResult and progress are set, so a run that ends at once is
+            // not reset by them. Because importTask is already set, ImportFile never starts a second run.
+            importTask = Task.Factory.StartNew(() => ImportStart());
         }
 
         private void SetDefaultProgress()

@@ -512,10 +512,10 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SPL
             // The file name must be exactly SPL_MMddyyyy.xls, with the prefix and extension
             // checked case-insensitively.
             DateTime fileDate = DateTime.Now;
-            // Substring throws on names shorter than 12 characters, before any check runs. The
-            // exception is not caught inside this thread.
-            string filePrefix = Path.GetFileName(path).Substring(0, 4);
-            string dateStr = Path.GetFileName(path).Substring(4, 8);
+            // Padded so that a name shorter than 12 characters fails the name check below instead of
+            // throwing on this thread, where nothing would catch it.
+            string filePrefix = Path.GetFileName(path).PadRight(12).Substring(0, 4);
+            string dateStr = Path.GetFileName(path).PadRight(12).Substring(4, 8);
             string fileName = Path.GetFileNameWithoutExtension(path);
             string extension = Path.GetExtension(path);
             traceManager.TraceInfo(string.Format("Checking Document {0}.", fileName), "");

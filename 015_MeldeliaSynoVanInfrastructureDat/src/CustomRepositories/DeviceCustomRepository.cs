@@ -884,7 +884,11 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                 }
 
                 if (device != null)
+                {
+                    reader.Close();
+                    new DeviceRelayRepository(TraceManager).GetEntitiesByExpression(r => r.DeviceId == deviceId, deviceId).ToList().ForEach(device.Relays.Add);
                     device.ChangeTracker.AcceptChanges();
+                }
             }
             catch (Exception ex)
             {

@@ -156,6 +156,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     // Dispose
                     dataReader.Dispose();
                 }
+                dataAdapter.CloseConnection();
             }
 
             return result;
@@ -540,6 +541,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     // Dispose
                     dataReader.Dispose();
                 }
+                dataAdapter.CloseConnection();
             }
 
             return loadProfileReadings;

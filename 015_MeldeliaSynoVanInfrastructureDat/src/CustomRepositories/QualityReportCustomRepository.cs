@@ -65,6 +65,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                 listCodes.Clear();
                 return listCodes;
             }
+            finally { if (drQualityRep != null) drQualityRep.Close(); oPSData.CloseConnection(); }
         }
 
         /// <summary>
@@ -100,6 +101,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                 listQualityReport.Clear();
                 return listQualityReport;
             }
+            finally { if (drQualityRep != null) drQualityRep.Close(); oPSData.CloseConnection(); }
         }
     }
 }

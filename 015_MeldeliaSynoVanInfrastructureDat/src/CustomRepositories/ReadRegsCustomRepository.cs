@@ -529,7 +529,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
             query.Append("					  INNER JOIN");
             query.Append("							(");
             query.Append("								SELECT ");
-            query.Append("									t.NOINS,T.IDVAR, MAX(T.DATETIME) [DATETIME] ");
+            query.Append("									t.NOINS,T.IDVAR, MAX(T.DATETIME) DATETIME ");
             query.Append("								FROM ");
             query.Append("									(");
             query.Append("									SELECT     READREGSLIST.NOINS, READREGSLIST.IDVAR, READREGSLIST.DATETIME, READREGSLIST.READVAL, READREGSLIST.UOM, READREGSLIST.IDCLIENT,");
@@ -947,7 +947,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
             // Selects only four columns, so MapEntity must cope with missing ones; CONFIG is
             // joined only on IDVAR, not NOINS. The range is half-open: initial included, final
             // excluded.
-            StringBuilder query = new StringBuilder("SELECT READREGS.READVAL, CONFIG.CHANNEL, READREGS.DATETIME, READREGS.UTCDATETIME FROM READREGS, CONFIG WHERE CONFIG.IDVAR = READREGS.IDVAR AND READREGS.NOINS = @NOINS "
+            StringBuilder query = new StringBuilder("SELECT READREGS.READVAL, CONFIG.CHANNEL, READREGS.DATETIME, READREGS.UTCDATETIME FROM READREGS, CONFIG WHERE CONFIG.IDVAR = READREGS.IDVAR AND CONFIG.NOINS = READREGS.NOINS AND READREGS.NOINS = @NOINS "
                                                     + "AND READREGS.DATETIME >= @fromDate " 
                                                     + " AND  READREGS.DATETIME < @toDate");
 
@@ -982,12 +982,13 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
             }
             finally
             {
-                // Only the reader is closed here; the connection is not closed in this method.
+                // The reader is closed, then the connection.
                 if (reader != null)
                 {
                     reader.Close();
                     reader.Dispose();
                 }
+                data.CloseConnection();
             }
             return registers;
         }

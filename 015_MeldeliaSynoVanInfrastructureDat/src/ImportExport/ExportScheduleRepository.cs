@@ -154,7 +154,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.ImportExport
                 {
                     fileSettingsRepository.Modify(exportSchedule.ExportFileSetting);
                 }
-                else
+                else if (exportSchedule.ExportFileSetting != null)
                 {
                     fileSettingsRepository.Add(exportSchedule.ExportFileSetting);
                 }

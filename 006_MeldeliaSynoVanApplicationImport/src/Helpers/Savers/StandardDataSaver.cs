@@ -294,9 +294,9 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers.Savers
                     }
 
                     step = 1;
-                    // Events and registers are written only for the "Triacta" import type; for
-                    // other types they are discarded by Clear.
-                    if (importType == "Triacta")
+                    // Events and registers are written only for the "Triacta" and "Standard" import types;
+                    // for other types (SCADA) they are discarded by Clear.
+                    if (importType == "Triacta" || importType == "Standard")
                     {
                         // Duplicates are removed with the comparer before saving, so repeated
                         // readings in one file are written once.
@@ -309,7 +309,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers.Savers
                     }
 
                     step = 2;
-                    if (importType == "Triacta")
+                    if (importType == "Triacta" || importType == "Standard")
                     {
                         IsOk = SaveRegisters(Registers.Distinct(new ReadregsComparer()).ToList());
                     }

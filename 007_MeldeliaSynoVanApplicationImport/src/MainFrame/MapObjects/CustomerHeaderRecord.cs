@@ -244,12 +244,12 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.MainFrame.MapObjects
         {
             get
             {
-                // The TransmissionType name is looked up only when ApplicationCodeIndex is
+                // The TransmissionType name is looked up only when TransmissionTypeIndex is
                 // nonzero. Any index without a matching enum name gives null, which then falls
                 // back to "NE".
                 if (ExportSchedule != null)
                 {
-                    if (ExportSchedule.ExportFileSetting.FileSettings.ApplicationCodeIndex != 0)
+                    if (ExportSchedule.ExportFileSetting.FileSettings.TransmissionTypeIndex != 0)
                     {
                         transmissionType = Enum.GetName(typeof(PSTransmissionType), ExportSchedule.ExportFileSetting.FileSettings.TransmissionTypeIndex);
                     }

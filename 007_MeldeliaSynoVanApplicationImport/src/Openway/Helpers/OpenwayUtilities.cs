@@ -120,7 +120,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Openway.Helpers
                 SocketDeviceDTO socketDevice = new SocketDeviceDTO
                 {
                     Device = new DeviceDTO { DeviceId = device.DeviceId },
-                    StartDate = device.InstallationDate.Value
+                    StartDate = device.InstallationDate.Value,
+                    DeviceType = device.DeviceType
                 };
 
                 socket.Devices.Add(socketDevice);
@@ -274,6 +275,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Openway.Helpers
                             Description = variableName,
                             UoM = PSUoM.Unknown,
                             VarType = PSVarType.Register,
+                            VariableCategoryName = "NON CATEGORIZED"
                         };
 
                         device.Variables.Add(variable);

@@ -108,7 +108,7 @@ namespace Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Helpers
         /// </summary>
         public static readonly string GET_DEVICES_WITH_VAR = "SELECT TOPOLOGY.NOINS, TOPOLOGY.DESCRIPTION, TOPOLOGY.METERTIMEZONE, CONFIG.VARTYPE, CONFIG.IDVAR, CONFIG.CHANNEL FROM TOPOLOGY LEFT OUTER JOIN CONFIG ON CONFIG.NOINS = TOPOLOGY.NOINS WHERE TOPOLOGY.NOINS IN (";
         public static readonly string COMMA = ",";
-        public static readonly string GET_DEVICES_WITH_VARIABLES = "SELECT * FROM [SCHEMA].[TABLE], [SCHEMA].CONFIG WHERE [SCHEMA].[TABLE].NOINS = [SCHEMA].CONFIG.NOINS AND [TOPOLOGY].NOINS = @DeviceId";
+        public static readonly string GET_DEVICES_WITH_VARIABLES = "SELECT * FROM [SCHEMA].[TABLE], [SCHEMA].CONFIG WHERE [SCHEMA].[TABLE].NOINS = [SCHEMA].CONFIG.NOINS AND [SCHEMA].[TABLE].NOINS = @DeviceId";
         public static readonly string DEVICE_ID = "DeviceId";
         public static readonly string LAST_READ = "lastread";
         public static readonly string DATE_TIME1 = "DATETIME";

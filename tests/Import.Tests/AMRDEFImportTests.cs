@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using System.Xml.Schema;
+using Meldelia.SynoVan.Application.ImportExport.Core.Settings;
+using Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF;
+using Xunit;
+
+namespace Import.Tests
+{
+    /// <summary>
+    /// J16 and J17: AMRDEF export documents read by AMRDEFImporter (root AMRDEF, AMRDEF folder) and by its
+    /// CMSCRFImporter form (root PRIMEDEF, AMI folder, "X&lt;id&gt; [stamp].xml" names), saved by ImportedDataSaver.
+    /// </summary>
+    [Collection("Importer")]
+    public class AMRDEFImportTests : IDisposable
+    {
+        readonly string tag = ImportedRows.NewTag("AMR");
+        // CMSCRF names hold an 8-character device id: "X<id> [yyyyMMddHHmmss].xml".
+        readonly string ami;
+        static readonly string Day = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
+
+        public AMRDEFImportTests() { ami = "C" + tag.Substring(4, 7); }
+
+        public void Dispose()
+        {
+            ImportedRows.Clean(tag);
+            ImportedRows.Clean(ami);
+        }
+
+        string DropAmi(string content)
+        {
+            return ImportedRows.DropAndWait(ImportSettings.CMSCRFPath[0], "X" + ami + " [" + DateTime.Now.ToString("yyyyMMddHHmmss") + "].xml", content,
+                ImportSettings.CMSCRFSuccessFolder, ImportSettings.CMSCRFUnSuccessFolder);
+        }
+
+        static string Meter(string meter, string account)
+        {
+            return string.Format("<Meter MeterName=\"{0}\" MeterType=\"A3\" SerialNumber=\"S{0}\" AccountIdent=\"{1}\" AccountName=\"{1}C\" " +
+                "Timezone=\"(GMT) Greenwich Mean Time\" TimeZoneIndex=\"0\" InstallDate=\"{2} 00:00:00\" />", meter, account, Day);
+        }
+
+        static string Consumption(double value)
+        {
+            return string.Format("<ConsumptionData><ConsumptionSpec UOM=\"kWh\" Direction=\"Delivered\" TouBucket=\"Total\" MeasurementPeriod=\"Current\" Multiplier=\"1\" />" +
+                "<Reading Value=\"{0}\" TimeStamp=\"{1} 12:00:00\" /></ConsumptionData>", value, Day);
+        }
+
+        string Document(params string[] meterReadings)
+        {
+            return string.Format("<AMRDEF><ScheduleExecution started=\"{0} 00:00:00\"><ScheduleInfo Name=\"Daily\" /><MetersNotRead><Meter MeterName=\"{1}N\"><Status>No answer</Status></Meter></MetersNotRead></ScheduleExecution>{2}</AMRDEF>",
+                Day, tag, string.Join("", meterReadings));
+        }
+
+        static string Readings(string meter, string account, params string[] items)
+        {
+            return string.Format("<MeterReadings CollectionTime=\"{0} 13:00:00\">{1}{2}</MeterReadings>", Day, Meter(meter, account), string.Join("", items));
+        }
+
+        string Drop(string name, string content)
+        {
+            return ImportedRows.DropAndWait(ImportSettings.AMRDEFPath[0], name, content, ImportSettings.AMRDEFSuccessFolder, ImportSettings.AMRDEFUnSuccessFolder);
+        }
+
+        int Registers(string device)
+        {
+            return ImportedRows.Count("SELECT COUNT(*) FROM READREGS WHERE NOINS = @tag", device, false) + ImportedRows.Count("SELECT COUNT(*) FROM TMP_READINGS_RG WHERE NOINS = @tag", device, false);
+        }
+
+        [Fact]
+        public void J17_AMRDEF_meter_with_socket_registers_and_load_profile_is_saved_and_meters_not_read_are_logged()
+        {
+            string intervals = "<IntervalData><IntervalSpec UOM=\"kWh\" Direction=\"Delivered\" Multiplier=\"1\" Channel=\"1\" Interval=\"15\" />" +
+                string.Join("", new[] { "00:15", "00:30", "00:45", "01:00" }.Select((t, i) => string.Format("<Reading RawReading=\"{0}.5\" TimeStamp=\"{1} {2}:00\" />", i + 1, Day, t))) + "</IntervalData>";
+            string document = Document(Readings(tag + "M", tag + "S", Consumption(1234.5), intervals));
+
+            Assert.Equal("Success", Drop(tag + ".xml", document));
+
+            Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM TOPOLOGY WHERE NOINS = @tag AND IDINSTYPE = 'A3'", tag + "M", false));
+            Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM DEVICE_SOCKET_DATES WHERE IDSOCKET = @tag", tag + "S", false));
+            Assert.Equal(4, ImportedRows.Count("SELECT COUNT(*) FROM LOAD_PROFILE_READING L JOIN READING_DETAIL D ON D.ID_READING_DETAIL = L.ID_READING_DETAIL WHERE D.NOINS LIKE @tag", tag));
+            Assert.Equal(1, Registers(tag + "M"));
+            Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM IMPORT_LOG WHERE NOINS = @tag AND FILE_TYPE = 'AMRDEF' AND MESSAGE = 'No answer'", tag + "N", false));
+
+            // The document is also valid against the schema the importer ships.
+            var settings = new XmlReaderSettings { ValidationType = ValidationType.Schema };
+            settings.Schemas.Add(null, XmlReader.Create(typeof(AMRDEFImporter).Assembly.GetManifestResourceStream("Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF.Schema.ExportAMRDEF_7_0.xsd")));
+            using (var reader = XmlReader.Create(new StringReader(document), settings))
+                while (reader.Read()) { }
+        }
+
+        [Fact]
+        public void J17_AMRDEF_socket_holding_two_meters_is_dropped_with_a_log_per_meter_while_the_meters_are_saved()
+        {
+            Assert.Equal("Success", Drop(tag + ".xml", Document(Readings(tag + "A", tag + "S", Consumption(1)), Readings(tag + "B", tag + "S", Consumption(2)))));
+
+            Assert.Equal(2, ImportedRows.Count("SELECT COUNT(*) FROM TOPOLOGY WHERE NOINS LIKE @tag", tag));
+            Assert.Equal(0, ImportedRows.Count("SELECT COUNT(*) FROM DEVICE_SOCKET_DATES WHERE IDSOCKET LIKE @tag", tag));
+            Assert.Equal(2, ImportedRows.Count("SELECT COUNT(*) FROM IMPORT_LOG WHERE NOINS LIKE @tag AND MESSAGE = 'Socket was ignored.'", tag));
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void J16_J17_file_that_is_not_well_formed_goes_to_UnSuccess(bool amiFolder)
+        {
+            Assert.Equal("UnSuccess", amiFolder ? DropAmi("<PRIMEDEF><MeterReadings>") : Drop(tag + ".xml", "<AMRDEF><MeterReadings>"));
+        }
+
+        [Fact]
+        public void J16_CMSCRF_file_of_the_AMI_folder_saves_its_meter_with_its_registers()
+        {
+            string document = string.Format("<PRIMEDEF><MeterReadings CollectionTime=\"{0} 13:00:00\">{1}<PSRegisterReading VariableName=\"kWh Total\" UOM=\"kWh\">" +
+                "<PSReading Value=\"42\" TimeStamp=\"{0} 12:00:00\" /></PSRegisterReading></MeterReadings></PRIMEDEF>", Day, Meter(ami, tag + "S"));
+
+            Assert.Equal("Success", DropAmi(document));
+
+            Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM TOPOLOGY WHERE NOINS = @tag", ami, false));
+            Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM CONFIG WHERE NOINS = @tag AND IDVAR = 'kWh Total'", ami, false));
+            Assert.Equal(1, Registers(ami));
+        }
+    }
+}

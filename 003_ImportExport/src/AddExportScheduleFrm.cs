@@ -5,7 +5,6 @@ using System.Linq;
 
 using System.Windows.Forms;
 
-using Meldelia.SynoVan.Infrastructure.CrossCutting.Authentication;
 using Meldelia.SynoVan.Winforms.Core.Helpers;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.IoC;
 using Meldelia.SynoVan.Domain.MainModule;
@@ -15,7 +14,6 @@ using Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Resources;
 using Meldelia.SynoVan.Domain.MainModule.Entities;
 using Meldelia.SynoVan.Domain.MainModule.Entities.ImportExport;
 using Meldelia.SynoVan.Domain.MainModule.Entities.Custom;
-using Meldelia.SynoVan.Domain.MainModule.PSException;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;

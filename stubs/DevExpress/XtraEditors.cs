@@ -110,11 +110,11 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>
-    /// EditValue is the value held; SelectedIndex is its place in Properties.Items (-1 when it is not an item).
+    /// EditValue is the value held; SelectedIndex is its place in Properties.Items (-1 when it is not an item); SelectedIndexChanged is raised when the value changes, not when the items do.
     /// </summary>
     public class ComboBoxEdit : ComboBox
     {
-        object editValue;
+        object editValue, raised;
         bool syncing;
 
         public ComboBoxEdit() { Properties = new RepositoryItemComboBox(this); }
@@ -157,7 +157,7 @@ namespace DevExpress.XtraEditors
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             if (base.SelectedIndex >= 0) editValue = base.SelectedItem;
-            base.OnSelectedIndexChanged(e);
+            if (!Equals(raised, editValue)) { raised = editValue; base.OnSelectedIndexChanged(e); }
         }
 
         protected override void OnTextChanged(EventArgs e)

@@ -4,7 +4,7 @@ using Meldelia.SynoVan.Application.ImportExport.Core.Settings;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Resources;
 using Meldelia.SynoVan.Winforms.Core;
 
-namespace ImportExport.ImportSettings
+namespace ImportExport.Net
 {
     /// <summary>
     /// A borderless settings form that keeps its own OK and Cancel buttons. It persists only the

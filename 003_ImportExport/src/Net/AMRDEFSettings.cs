@@ -223,7 +223,6 @@ namespace ImportExport.Net
             // pass.
             systemSettingsService.ModifySystemSettings(settingInterval);
 
-            folderList.Clear();
             folderList = lbRemoteFolders.DataSource as List<string>;
             // With remote settings enabled, at least one remote folder is required. When this
             // check fails, the method returns before any remote value is stored. Changes made

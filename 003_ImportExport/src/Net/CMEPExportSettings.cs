@@ -120,8 +120,8 @@ namespace ImportExport.Net
 
             // Both lists start with the same device columns, and the user-defined fields are
             // appended after them.
-            this.cbeDeviceID.Properties.Items.AddRange(PSConstants.DeviceColumns);
-            this.cbeReceiverCustomerID.Properties.Items.AddRange(PSConstants.DeviceColumns);
+            this.cbeDeviceID.Properties.Items.AddRange(PSConstants.DeviceColumns.ToArray());
+            this.cbeReceiverCustomerID.Properties.Items.AddRange(PSConstants.DeviceColumns.ToArray());
 
             // These exact strings are what gets stored as the setting value and later matched by
             // text, so changing the wording orphans saved selections.

@@ -9,7 +9,7 @@ using Meldelia.SynoVan.Domain.MainModule.Entities;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Resources;
 using Meldelia.SynoVan.Infrastructure.CrossCutting.IoC;
 using Meldelia.SynoVan.Winforms.Core;
-using Meldelia.SynoVan.Application.ImportExport.Main.Helper;
+using Meldelia.SynoVan.Application.ImportExport.Main.Helpers;
 
 namespace ImportExport.Net
 {

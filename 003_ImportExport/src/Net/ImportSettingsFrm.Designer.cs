@@ -323,7 +323,7 @@ namespace ImportExport.Net
             else if (e.Node.Name == "nodePQDIF")
             {
                 this.currentNode = e.Node;
-                ImportExport.ImportSettings.PQDIFEExportSettings pQDIFExportSettings = new ImportExport.ImportSettings.PQDIFEExportSettings() { TopLevel = false };
+                PQDIFEExportSettings pQDIFExportSettings = new PQDIFEExportSettings() { TopLevel = false };
                 pQDIFExportSettings.Show();
                 this.pnlDetail.Controls.Add(pQDIFExportSettings);
             }

@@ -117,7 +117,9 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core
                     string source = File.Exists(filePath) ? filePath : tmpPath;
                     if (File.Exists(source))
                     {
-                        string target = string.Format("{0}\\{1}", result ? GetSuccessFolder() : GetUnSuccessFolder(), Path.GetFileName(filePath));
+                        string folder = result ? GetSuccessFolder() : GetUnSuccessFolder();
+                        Directory.CreateDirectory(folder);
+                        string target = string.Format("{0}\\{1}", folder, Path.GetFileName(filePath));
                         if (File.Exists(target))
                             File.Delete(target);
                         File.Move(source, target);

@@ -16,7 +16,6 @@ namespace Import.Tests
     {
         readonly string tag = ImportedRows.NewTag("MSY");
 
-        public MeterSyncImportTests() { Directory.CreateDirectory(ImportSettings.MeterSyncOutputFolder); }
 
         public void Dispose() { ImportedRows.Clean(tag); }
 

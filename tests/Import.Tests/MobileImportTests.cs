@@ -22,11 +22,8 @@ namespace Import.Tests
         public MobileImportTests(ImporterFixture importer)
         {
             folder = importer.Folder("Mobile");
-            // As installed: the checker makes Import itself, but moves into Success and Unsuccess without making them;
-            // the style sheet sits in Mobile\ two folders up from the importer's assembly, where the build puts it
+            // The style sheet sits in Mobile\ two folders up from the importer's assembly, where the build puts it
             // (bin/Mobile), unless the runner shadow-copies the assembly elsewhere.
-            Directory.CreateDirectory(Path.Combine(folder, "Import", "Success"));
-            Directory.CreateDirectory(Path.Combine(folder, "Import", "Unsuccess"));
             string sheet = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(typeof(MobileImporter).Assembly.GetModules()[0].FullyQualifiedName)), "Mobile", "MappingMapToIEDTOs.xslt");
             if (!File.Exists(sheet))
             {

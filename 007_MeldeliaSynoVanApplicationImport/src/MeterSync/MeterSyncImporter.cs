@@ -1167,6 +1167,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.MeterSync
                 string.Format("{0}_{1:yyyyMMdd_HHmm}{2}", Path.GetFileNameWithoutExtension(_filePath), DateTime.Now,
                               Path.GetExtension(_filePath));
             string output = ImportSettings.MeterSyncOutputFolder + "\\" + outputFilename;
+            Directory.CreateDirectory(ImportSettings.MeterSyncOutputFolder);
             File.WriteAllLines(output, _outputFile);
         }
     }

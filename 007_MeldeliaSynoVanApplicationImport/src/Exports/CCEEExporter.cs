@@ -29,12 +29,11 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Exports
             IDeviceService deviceService = IoCFactory.Resolve<IDeviceService>();
             ILoadProfileService loadProfile = IoCFactory.Resolve<ILoadProfileService>();
             var devices = deviceService.GetDeviceToExport(DeviceIds());
-            Directory.CreateDirectory(ImportSettings.CCEEExportFolder);
 
             for (int i = 0; i < devices.Count && !cancelled; i++)
             {
                 Device device = devices[i];
-                DateTime[] dates = ExportDates.GetDates(schedule.DateFilter, ExportDates.LastExport(schedule.Type, device.DeviceId));
+                DateTime[] dates = DeviceDates(device.DeviceId);
                 var readings = loadProfile.GetLoadProfilebyDevice(device.DeviceId, dates[0], dates[1]);
                 coleta document = new coleta { Medidor = new Medidor { nmro_serie = device.DeviceId }, Energia = new Energia { const_integ = device.NoIntervals > 0 ? device.NoIntervals.Value : 15 } };
                 foreach (var interval in readings.GroupBy(r => r.DateTime).OrderBy(g => g.Key))
@@ -43,7 +42,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Exports
                     document.Energia.leitura_energ.Add(new Leitura_energ { data = interval.Key, atv_in = value(1), atv_out = value(2), rtv_in = value(3), rtv_out = value(4) });
                 }
 
-                string file = Path.Combine(ImportSettings.CCEEExportFolder, string.Format("CCEE_{0}_{1:yyyyMMddHHmmss}.xml", device.DeviceId, DateTime.Now));
+                string file = GetFilePath(ImportSettings.CCEEExportFolder, string.Format("CCEE_{0}_{1:yyyyMMddHHmmss}.xml", device.DeviceId, DateTime.Now));
                 using (EncodingStringWriter writer = new EncodingStringWriter(Encoding.UTF8))
                 {
                     new XmlSerializer(typeof(coleta)).Serialize(writer, document);

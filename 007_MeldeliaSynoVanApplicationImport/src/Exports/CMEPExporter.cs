@@ -39,13 +39,12 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Exports
             List<Device> devices = IoCFactory.Resolve<IDeviceService>().GetDevicesForCMEPExport(DeviceIds(), deviceColumn, customerColumn);
             ILoadProfileService loadProfile = IoCFactory.Resolve<ILoadProfileService>();
             IReadRegsService registers = IoCFactory.Resolve<IReadRegsService>();
-            Directory.CreateDirectory(ImportSettings.CMEPExportFolder);
-            string file = Path.Combine(ImportSettings.CMEPExportFolder, string.Format("CMEP_{0}_{1:yyyyMMddHHmmss}.dat", schedule.CommonTaskId, DateTime.Now));
+            string file = GetFilePath(ImportSettings.CMEPExportFolder, string.Format("CMEP_{0}_{1:yyyyMMddHHmmss}.dat", schedule.CommonTaskId, DateTime.Now));
 
             for (int i = 0; i < devices.Count && !cancelled; i++)
             {
                 Device device = devices[i];
-                DateTime[] dates = ExportDates.GetDates(schedule.DateFilter, ExportDates.LastExport(schedule.Type, device.DeviceId));
+                DateTime[] dates = DeviceDates(device.DeviceId);
                 int interval = device.NoIntervals > 0 ? device.NoIntervals.Value : 15;
                 string meter = device.DeviceUserDefinedFields != null && !string.IsNullOrEmpty(device.DeviceUserDefinedFields.UserDefined30) ? device.DeviceUserDefinedFields.UserDefined30 : device.DeviceId;
                 string customer = device.Client != null ? device.Client.UserDefined05 : null;

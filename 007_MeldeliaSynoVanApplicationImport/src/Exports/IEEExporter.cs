@@ -43,7 +43,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Exports
             for (int i = 0; i < model.DeviceToExport.Count && !cancelled; i++)
             {
                 Device device = model.DeviceToExport[i];
-                DateTime[] dates = ExportDates.GetDates(schedule.DateFilter, ExportDates.LastExport(schedule.Type, device.DeviceId));
+                DateTime[] dates = DeviceDates(device.DeviceId);
                 int interval = device.NoIntervals > 0 ? device.NoIntervals.Value : 15;
                 DateTime? last = null;
                 var readings = loadProfile ? loadProfileService.GetLoadProfilebyDevice(device.DeviceId, dates[0], dates[1]) : new List<LoadProfileReading>();
@@ -80,8 +80,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Exports
                 UpdateProcess((i + 1) * 100 / model.DeviceToExport.Count, string.Format("Device {0} of {1}", i + 1, model.DeviceToExport.Count), PSProgressType.Processing);
             }
 
-            Directory.CreateDirectory(ImportSettings.IEEExportFolder);
-            string file = Path.Combine(ImportSettings.IEEExportFolder, string.Format("IEE_{0}_{1:yyyyMMddHHmmss}.xml", schedule.CommonTaskId, DateTime.Now));
+            string file = GetFilePath(ImportSettings.IEEExportFolder, string.Format("IEE_{0}_{1:yyyyMMddHHmmss}.xml", schedule.CommonTaskId, DateTime.Now));
             using (EncodingStringWriter writer = new EncodingStringWriter(Encoding.UTF8))
             {
                 new XmlSerializer(typeof(MeterReadingDocument)).Serialize(writer, new MeterReadingDocument { Channels = channels.ToArray() });

@@ -25,7 +25,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Exports
             List<string> ids = DeviceIds();
             for (int i = 0; i < ids.Count && !cancelled; i++)
             {
-                DateTime[] dates = ExportDates.GetDates(schedule.DateFilter, ExportDates.LastExport(schedule.Type, ids[i]));
+                DateTime[] dates = DeviceDates(ids[i]);
                 // One writer per device, so its AnyExported and LastExportDate are the device's.
                 PQDif.PQDif pqdif = new PQDif.PQDif();
                 pqdif.GetEventsForDevice(ids[i], dates[0]);

@@ -92,6 +92,12 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Exports
             return ids.Count > 0 ? ids : IoCFactory.Resolve<IDeviceService>().GetDevicesIds();
         }
 
+        /// <summary>The range the schedule exports for one device, from its DateFilter and the device's last export.</summary>
+        protected DateTime[] DeviceDates(string deviceId)
+        {
+            return ExportDates.GetDates(schedule.DateFilter, ExportDates.LastExport(schedule.Type, deviceId));
+        }
+
         /// <summary>The path of fileName in folder, which is created when missing.</summary>
         protected static string GetFilePath(string folder, string fileName)
         {

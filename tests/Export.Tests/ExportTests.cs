@@ -291,19 +291,26 @@ namespace Export.Tests
             var events = IoCFactory.Resolve<IEventsService>();
             events.AddEvent(new Events { DeviceId = device.DeviceId, IdVar = "waveform", DateTime = yesterday.AddHours(9), EndDate = yesterday.AddHours(9), UTCDateTime = yesterday.AddHours(9) });
             decimal quality = events.GetWaveFormAvailableEvents(device.DeviceId, yesterday).Single().QualityId;
-            double[] values = { 1.5, -2.25, 3 };
+            // Two channels: each file holds its own channel's readings.
+            var channels = new[] { new { Code = "WAVE1101", Values = new[] { 10.5, -20.25, 30 } }, new { Code = "WAVE1201", Values = new[] { 21, -40.5, 60 } } };
             var reports = new QualityReportCustomRepository(IoCFactory.Resolve<ITraceManager>());
-            for (int i = 0; i < values.Length; i++)
-                reports.Add(new QualityReport { QualityId = quality, Code = "WAVE102", DateTime = yesterday.AddHours(9), Value = values[i], Microseconds = 100 * i });
+            foreach (var channel in channels)
+                for (int i = 0; i < channel.Values.Length; i++)
+                    reports.Add(new QualityReport { QualityId = quality, Code = channel.Code, DateTime = yesterday.AddHours(9), Value = channel.Values[i], Microseconds = 100 * i });
+            List<string> codes = reports.GetChannelCodes(quality.ToString());
 
             List<ExportResult> results = Run(new PQDIFExporter(AddSchedule(ExportType.PQDIF, Static(yesterday, yesterday.AddDays(1).AddMinutes(-1)), false, false, device)));
 
             Assert.Equal(yesterday.AddHours(9), results.Single().ExportedTo);
-            string file = Directory.GetFiles(ImportSettings.PQDIFExportFolder, "*.pqd").Single();
-            Assert.StartsWith("PQDIF" + device.DeviceId + "_0_" + quality + "[", Path.GetFileName(file));
-            // The value series: its count, then each value as a little-endian REAL8.
-            string content = BitConverter.ToString(File.ReadAllBytes(file));
-            Assert.Contains(BitConverter.ToString(BitConverter.GetBytes(values.Length).Concat(values.SelectMany(BitConverter.GetBytes)).ToArray()), content);
+            for (int index = 0; index < codes.Count; index++)
+            {
+                string file = Directory.GetFiles(ImportSettings.PQDIFExportFolder, "PQDIF" + device.DeviceId + "_" + index + "_" + quality + "[*.pqd").Single();
+                double[] values = channels.Single(c => c.Code == codes[index]).Values;
+                // The value series: its count, then each value as a little-endian REAL8.
+                string content = BitConverter.ToString(File.ReadAllBytes(file));
+                Assert.Contains(BitConverter.ToString(BitConverter.GetBytes(values.Length).Concat(values.SelectMany(BitConverter.GetBytes)).ToArray()), content);
+            }
+            Assert.Equal(2, codes.Count);
         }
 
         [Fact]

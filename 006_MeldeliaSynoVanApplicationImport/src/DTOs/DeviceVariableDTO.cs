@@ -44,8 +44,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.DTOs
             EnergyAudit = (deviceVariable.EnergyAudit == "Yes" ? (short)1 : (short)0) != 0;
             IdVar = deviceVariable.IdVar;
             Ke = (double)deviceVariable.Ke;
-            // .Value throws InvalidOperationException when the stored KvaNumber is null.
-            KvaNumber = deviceVariable.KvaNumber.Value;
+            // A stored KvaNumber of null takes the import default, 0.
+            KvaNumber = deviceVariable.KvaNumber ?? 0;
             OptionalKe = deviceVariable.OptionalKe;
             Pt = deviceVariable.PT;
             Sf = deviceVariable.SF;

@@ -250,7 +250,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.IEE
                         var Device = DbDevice.Find(x => x.DeviceId == socketId);
                         if (Device != null)
                         {
-                            var prc = new DeviceDTO() { DeviceId = Device.DeviceId, Client = new ClientDTO() { ClientId = Device.ClientId } };
+                            // One entry per device: its later channels add their readings to it.
+                            var prc = importResult.importedObject.Devices.Find(x => x.DeviceId == Device.DeviceId) ?? new DeviceDTO() { DeviceId = Device.DeviceId, Client = new ClientDTO() { ClientId = Device.ClientId } };
 
                             foreach (var variable in Device.DeviceVariables)
                             {
@@ -317,9 +318,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.IEE
                                 }
 
                             }
-                            // Added once per channel, so a device with several channels shows up
-                            // as several DeviceDTO entries.
-                            importResult.importedObject.Devices.Add(prc);
+                            if (!importResult.importedObject.Devices.Contains(prc))
+                                importResult.importedObject.Devices.Add(prc);
                         }
                     }
 

@@ -110,10 +110,8 @@ namespace Meldelia.SynoVan.Application.PQDif
                 if ((Device.QualityReportReadingsByChannel == null)
                     || (Device.QualityReportReadingsByChannel.Count == 0))
                 {
-                    // Readings are loaded only when the cache on the event is null or empty. Once
-                    // it is filled, the same list is reused for every later call on this event,
-                    // whatever channel index is passed. The channel index selects the channel code
-                    // only for this first load.
+                    // Readings are loaded only when the cache on the event is null or empty.
+                    // GeneratePQDifFile empties it first, so each channel loads its own readings.
                     Device.QualityReportReadingsByChannel = IoCFactory.Resolve<IQualityReportService>().GetWaveFormReadingsByChannel(Device.QualityId.ToString(), Device.ChannelCodes[Channel]);
                 }
 
@@ -336,6 +334,9 @@ namespace Meldelia.SynoVan.Application.PQDif
         {
             try
             {
+                // The reading cache on the event belongs to the channel of the last file written.
+                Device.QualityReportReadingsByChannel = null;
+
                 // Creating the names of the file
                 String deviceTimeStamp = Device.DateTime.Year.ToString() +
                                          Device.DateTime.Month.ToString() +
@@ -967,8 +968,8 @@ namespace Meldelia.SynoVan.Application.PQDif
 
                 // Record of captured wave form time values
                 REAL8[] timeValues = new REAL8[0];
-                // This must run before GetValues. It may fill the reading cache and update
-                // firstExportDate. Both series are built from that same cached list.
+                // This must run before GetValues. It fills the reading cache of this channel and
+                // updates firstExportDate. Both series are built from that same cached list.
                 GetTimeValues(ref Device, channel, ref timeValues);
 
                 REAL8Vector time_series = new REAL8Vector(timeValues.Length, timeValues);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -75,6 +76,9 @@ namespace Import.Tests
             Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM DEVICE_SOCKET_DATES WHERE IDSOCKET = @tag AND NOINS = @tag", tag, false));
             Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM READREGS WHERE NOINS = @tag", tag, false) + ImportedRows.Count("SELECT COUNT(*) FROM TMP_READINGS_RG WHERE NOINS = @tag", tag, false));
             Assert.Equal(4, ImportedRows.Count("SELECT COUNT(*) FROM LOAD_PROFILE_READING L JOIN READING_DETAIL D ON D.ID_READING_DETAIL = L.ID_READING_DETAIL WHERE D.NOINS = @tag", tag, false));
+            // Usage is the interval's value, demand four times it (15-minute intervals).
+            Assert.Equal("12 48", string.Format(CultureInfo.InvariantCulture, "{0} {1}", ImportedRows.Scalar("SELECT SUM(L.USAGE_DATA) FROM LOAD_PROFILE_READING L JOIN READING_DETAIL D ON D.ID_READING_DETAIL = L.ID_READING_DETAIL WHERE D.NOINS = @tag", tag, false),
+                ImportedRows.Scalar("SELECT SUM(L.DEMAND) FROM LOAD_PROFILE_READING L JOIN READING_DETAIL D ON D.ID_READING_DETAIL = L.ID_READING_DETAIL WHERE D.NOINS = @tag", tag, false)));
         }
 
         [Fact]

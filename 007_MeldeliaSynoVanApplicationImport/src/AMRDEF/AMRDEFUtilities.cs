@@ -1243,7 +1243,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
                         {
                             IdVar = variableName,
                             Description = variableName,
-                            VarType = PSVarType.Status
+                            VarType = PSVarType.Status,
+                            VariableCategoryName = "EventData"
                         };
                         device.Variables.Add(deviceVariable);
                     }

@@ -203,6 +203,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Openway.Helpers
                             UTCDate = startTime,
                             UTCEndDate = startTime,
                             Value = Convert.ToDouble(interval.ChannelValue),
+                            Usage = Convert.ToDouble(interval.ChannelValue),
                         };
 
                         // A DST status on any status entry marks the whole interval as DST.

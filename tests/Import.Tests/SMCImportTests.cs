@@ -30,11 +30,7 @@ namespace Import.Tests
         readonly string id = "0000" + new Random().Next(10000000, 99999999);
         readonly List<string> names = new List<string>();
 
-        public SMCImportTests(ImporterFixture importer)
-        {
-            this.importer = importer;
-            Directory.CreateDirectory(Path.Combine(importer.Folder("DataExchange"), "Export"));
-        }
+        public SMCImportTests(ImporterFixture importer) { this.importer = importer; }
 
         public void Dispose()
         {

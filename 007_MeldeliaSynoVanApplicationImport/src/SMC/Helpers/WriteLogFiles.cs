@@ -52,8 +52,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC.Helpers
             var filename = Path.GetFileNameWithoutExtension(path);
             
 
-            // First() throws when SMCPath is empty. The Export folder has to exist already, since
-            // WriteAllText does not create directories.
+            // First() throws when SMCPath is empty. The Export folder is made when it is missing.
+            Directory.CreateDirectory(ImportSettings.SMCPath.ToList().First() + "\\Export");
             File.WriteAllText(string.Format("{0}\\Export\\{1}_error.log", ImportSettings.SMCPath.ToList().First(), filename), sb.ToString());
         }
 
@@ -74,6 +74,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC.Helpers
 
             var filename = Path.GetFileNameWithoutExtension(path);
 
+            Directory.CreateDirectory(ImportSettings.SMCPath.ToList().First() + "\\Export");
             File.WriteAllText(string.Format("{0}\\Export\\{1}_error.log", ImportSettings.SMCPath.ToList().First(),filename), sb.ToString());
         }
 
@@ -90,6 +91,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC.Helpers
                 sb.AppendLine(a);
             }
 
+            Directory.CreateDirectory(ImportSettings.SMCPath.ToList().First() + "\\Export");
             File.WriteAllText(string.Format("{0}\\Export\\{1}", ImportSettings.SMCPath.ToList().First(), "Alarms.txt"), sb.ToString());
         }
     }

@@ -110,7 +110,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>
-    /// EditValue is the value held; SelectedIndex is its place in Properties.Items (-1 when it is not an item); SelectedIndexChanged is raised when the value changes, not when the items do.
+    /// EditValue is the value held; SelectedIndex is its place in Properties.Items (-1 when it is not an item); SelectedIndexChanged is raised when the value changes, not when the items do; EditValue is current when SelectedValueChanged or SelectedIndexChanged is raised.
     /// </summary>
     public class ComboBoxEdit : ComboBox
     {
@@ -158,6 +158,13 @@ namespace DevExpress.XtraEditors
         {
             if (base.SelectedIndex >= 0) editValue = base.SelectedItem;
             if (!Equals(raised, editValue)) { raised = editValue; base.OnSelectedIndexChanged(e); }
+        }
+
+        // Mono raises SelectedValueChanged before SelectedIndexChanged: EditValue is current for both.
+        protected override void OnSelectedValueChanged(EventArgs e)
+        {
+            if (base.SelectedIndex >= 0) editValue = base.SelectedItem;
+            base.OnSelectedValueChanged(e);
         }
 
         protected override void OnTextChanged(EventArgs e)

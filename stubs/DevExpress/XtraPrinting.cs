@@ -5,10 +5,12 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Threading;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using NPOI.HSSF.UserModel;
@@ -133,8 +135,19 @@ namespace DevExpress.XtraPrinting
             using (FileStream file = File.Create(path)) book.Write(file);
         }
 
-        /// <summary>A4 landscape pages, 8 pt text.</summary>
+        /// <summary>
+        /// A4 landscape pages, 8 pt text. Written under the specific culture of a neutral one ("en" gives en-US):
+        /// PDFsharp's page setup asks RegionInfo.CurrentRegion, which Mono refuses for a neutral culture.
+        /// </summary>
         internal static void ToPdf(GridView view, string path)
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            if (culture.IsNeutralCulture) Thread.CurrentThread.CurrentCulture = CultureInfo.CreateSpecificCulture(culture.Name);
+            try { WritePdf(view, path); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
+        static void WritePdf(GridView view, string path)
         {
             if (GlobalFontSettings.FontResolver == null) GlobalFontSettings.FontResolver = new ShippedFonts();
             var document = new PdfDocument();

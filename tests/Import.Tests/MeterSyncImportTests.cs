@@ -21,7 +21,7 @@ namespace Import.Tests
 
         string Line(string operation, DateTime date)
         {
-            return string.Join(",", operation, tag, "Meter " + tag, "A3", date.ToString("yyyyMMdd"), "ACC" + tag, "u98", "Street 1", "2.5", "41.5", "u99", "u100", tag + "C");
+            return string.Join(",", operation, tag, "Meter " + tag, "REX", date.ToString("yyyyMMdd"), "ACC" + tag, "u98", "Street 1", "2.5", "41.5", "u99", "u100", tag + "C");
         }
 
         string Drop(string name, string line)
@@ -34,7 +34,7 @@ namespace Import.Tests
         {
             Assert.Equal("Success", Drop(tag + "1.csv", Line("I", DateTime.Today.AddDays(-10))));
 
-            Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM TOPOLOGY WHERE NOINS LIKE @tag", tag));
+            Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM TOPOLOGY WHERE NOINS LIKE @tag AND IDINSTYPE = 'REX'", tag));
             Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM SOCKETS WHERE IDSOCKET LIKE @tag", tag));
             Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM DEVICE_SOCKET_DATES WHERE NOINS LIKE @tag AND END_DATE IS NULL", tag));
             Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM METERSYNC_LOG WHERE NOINS LIKE @tag AND OPERATION = 'Active' AND RESULT = 'pass'", tag));

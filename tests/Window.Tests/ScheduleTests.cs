@@ -63,8 +63,10 @@ namespace Window.Tests
             using (var add = new AddExportScheduleFrm())
             {
                 add.Show();
-                Ui.Find<ComboBoxEdit>(add, "cmbExportType").SelectedIndex = index;
+                // Picked in the list, as a click does.
+                ((ComboBox)Ui.Find<ComboBoxEdit>(add, "cmbExportType")).SelectedIndex = index;
                 Ui.Find<DateEdit>(add, "deExecutionDate").EditValue = DateTime.Now.AddYears(1);
+                Assert.Equal(type == ExportType.MainFrame, Ui.Find<TextEdit>(add, "tePrefix").Enabled);
                 if (type == ExportType.MainFrame)
                 {
                     Ui.Find<TextEdit>(add, "tePrefix").Text = "P";
@@ -119,17 +121,22 @@ namespace Window.Tests
                 Func<ExportScheduleWithProgress> row = () => Ui.Rows<ExportScheduleWithProgress>(grid).SingleOrDefault(r => r.ExportSchedule.CommonTaskId == id);
                 Assert.Equal(ExportType.CMEP, row().ExportSchedule.Type);
 
-                // Edit: due now, every second day.
+                // Edit: due now, every second day, with a second device.
                 Ui.Select(grid, r => r == row());
                 Ui.Run(() => Ui.Bar(exports, Language.Caption_Edit).PerformClick(), form =>
                 {
                     if (!(form is AddExportScheduleFrm edit))
+                    {
+                        PickDevices(fixture.DeviceId(1), 0)(form);
                         return;
+                    }
                     Ui.Find<DateEdit>(edit, "deExecutionDate").EditValue = DateTime.Now.AddMinutes(-1);
                     Ui.Find<SpinEdit>(edit, "seFrecuencyPeriod").Value = 2;
+                    Ui.Bar(edit, "Add").PerformClick();
                     Ui.Find<Button>(edit, "btnAccept").PerformClick();
                 });
                 Assert.Equal(2, row().ExportSchedule.CommonTask.Period);
+                Assert.Equal(new[] { fixture.DeviceId(0), fixture.DeviceId(1) }, fixture.Schedules().Single().ExportScheduleDevices.Select(d => d.DeviceId).OrderBy(d => d));
 
                 // The service runs it; the screen shows it running with its progress, and keeps it when asked to remove it.
                 Exporter.Instance().Start();

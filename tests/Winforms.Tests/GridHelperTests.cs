@@ -3,11 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
+using Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization;
 using Meldelia.SynoVan.Winforms.Core.Helpers;
 using Meldelia.SynoVan.Winforms.Core.Resources;
 using NPOI.HSSF.UserModel;
@@ -57,16 +59,20 @@ namespace Winforms.Tests
         DataGridView Table { get { return grid.Controls.OfType<DataGridView>().Single(); } }
 
         [Fact]
-        public void Default_view_exports_every_row_to_xls_and_txt()
+        public void Default_view_exports_every_row_to_xls_txt_and_pdf()
         {
             Assert.False(view.OptionsBehavior.Editable);
-            bool xlsWritten = false, txtWritten = false;
-            string xls = Path.Combine(folder, "grid.xls"), txt = Path.Combine(folder, "grid.txt");
+            bool xlsWritten = false, txtWritten = false, pdfWritten = false;
+            string xls = Path.Combine(folder, "grid.xls"), txt = Path.Combine(folder, "grid.txt"), pdf = Path.Combine(folder, "grid.pdf");
+            // The culture the programs run under.
+            Localization.ApplyLanguage(Thread.CurrentThread);
 
             new GridExport().ToFile(view, xls, "xls", ref xlsWritten);
             new GridExport().ToFile(view, txt, "txt", ref txtWritten);
+            new GridExport().ToFile(view, pdf, "pdf", ref pdfWritten);
 
-            Assert.True(xlsWritten && txtWritten);
+            Assert.True(xlsWritten && txtWritten && pdfWritten);
+            Assert.StartsWith("%PDF", File.ReadAllText(pdf));
             using (FileStream file = File.OpenRead(xls))
             {
                 ISheet sheet = new HSSFWorkbook(file).GetSheetAt(0);

@@ -303,6 +303,7 @@ namespace ImportExport.Net
             this.btnSuccessfolder.Size = new System.Drawing.Size(30, 20);
             this.btnSuccessfolder.TabIndex = 8;
             this.btnSuccessfolder.Text = "...";
+            this.btnSuccessfolder.Click += new System.EventHandler(this.BtnSuccessfolder_Click);
             // 
             // xtpRemote
             // 
@@ -334,6 +335,7 @@ namespace ImportExport.Net
             new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             this.cmbIntervalToWait.Size = new System.Drawing.Size(92, 20);
             this.cmbIntervalToWait.TabIndex = 6;
+            this.cmbIntervalToWait.SelectedIndexChanged += new System.EventHandler(this.CmbIntervalToWait_SelectedIndexChanged);
             // 
             // speTimeToWait
             // 
@@ -376,6 +378,7 @@ namespace ImportExport.Net
             this.btnRemoteFolder.Size = new System.Drawing.Size(30, 20);
             this.btnRemoteFolder.TabIndex = 3;
             this.btnRemoteFolder.Text = "...";
+            this.btnRemoteFolder.Click += new System.EventHandler(this.BtnRemoteFolder_Click);
             // 
             // tbRemoteFolder
             // 
@@ -402,6 +405,7 @@ namespace ImportExport.Net
             this.chkUseRemoteSettings.Properties.Caption = "Enable remote settings";
             this.chkUseRemoteSettings.Size = new System.Drawing.Size(139, 19);
             this.chkUseRemoteSettings.TabIndex = 0;
+            this.chkUseRemoteSettings.CheckedChanged += new System.EventHandler(this.ChkUseRemoteSettings_CheckedChanged);
             // 
             // CMEPExportSettings
             // 

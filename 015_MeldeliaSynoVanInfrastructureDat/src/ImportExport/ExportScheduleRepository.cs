@@ -138,6 +138,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.ImportExport
                 {
                     foreach (var device in addDevices)
                     {
+                        device.ExportScheduleId = exportSchedule.CommonTaskId;
                         scheduleDeviceRepository.Add(device);
                     }
                 }

@@ -123,6 +123,12 @@ namespace Window.Tests
             Form form = Open(node);
             string shown = Shown(form, null);
             Ui.Find<CheckBox>(form, "chkUseRemoteSettings").Checked = true;
+            // The box enables the remote options; an interval in minutes allows up to 60 of them.
+            var interval = Ui.Find<DevExpress.XtraEditors.ComboBoxEdit>(form, "cmbIntervalToWait");
+            var timeToWait = Ui.Find<DevExpress.XtraEditors.SpinEdit>(form, "speTimeToWait");
+            Assert.True(timeToWait.Enabled && interval.Enabled);
+            ((ComboBox)interval).SelectedIndex = interval.Properties.Items.IndexOf(Language.Caption_Minutes);
+            Assert.Equal(60, timeToWait.Properties.MaxValue);
             var remoteList = (List<string>)Controls<ListBox>(form, new[] { "lbRemoteFolders" }).SingleOrDefault()?.DataSource;
             TextBox remoteBox = Controls<TextBox>(form, new[] { "tbRemoteFolder" }).SingleOrDefault();
             remoteList?.Clear();

@@ -40,6 +40,8 @@ namespace Export.Tests
         readonly string folder;
         readonly DateTime yesterday = DateTime.Today.AddDays(-1);
         readonly int lastLog;
+        // System settings a test adds are removed afterwards: the window's tests find only the shipped ones.
+        readonly List<string> addedSettings = new List<string>();
 
         public ExportTests()
         {
@@ -74,6 +76,8 @@ namespace Export.Tests
                 adapter.AddParameterWithValue("log", lastLog);
                 adapter.ExecuteNonQuery(false);
             }
+            var settings = IoCFactory.Resolve<ISystemSettingsService>();
+            settings.GetSystemSettings().Where(s => addedSettings.Contains(s.ParameterName)).ToList().ForEach(settings.RemoveSystemSettings);
             if (Directory.Exists(folder))
                 Directory.Delete(folder, true);
             File.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Meldelia", CoreSettings.ApplicationName + ".settings.xml"));
@@ -128,12 +132,15 @@ namespace Export.Tests
 
         static DateFilter Static(DateTime from, DateTime to) { return new DateFilter { DynamicDate = DynamicDate.StaticDate, InitialDate = from, FinalDate = to }; }
 
-        static void SetSystemSetting(string name, string value)
+        void SetSystemSetting(string name, string value)
         {
             var service = IoCFactory.Resolve<ISystemSettingsService>();
             SystemSetting setting = service.GetSystemSettings().Find(s => s.ParameterName == name);
             if (setting == null)
+            {
                 service.AddSystemSettings(new SystemSetting { ParameterName = name, Value = value });
+                addedSettings.Add(name);
+            }
             else if (setting.Value != value)
             {
                 setting.Value = value;
@@ -159,7 +166,7 @@ namespace Export.Tests
             Assert.True(condition());
         }
 
-        static void CmepSettings(string registers)
+        void CmepSettings(string registers)
         {
             SetSystemSetting("EXPORT_DEVICE_ID", "Device User Defined Field 30");
             SetSystemSetting("EXPORT_RECEIVER_CUSTOMER_ID", "Customer User Defined Field 5");

@@ -64,6 +64,12 @@ namespace DevExpress.XtraTab
             }
         }
 
+        /// <summary>Only the selected page of a tab control shows: Visible = true on another page leaves it behind the selected one.</summary>
+        protected override void SetVisibleCore(bool value)
+        {
+            base.SetVisibleCore(value && (!(Parent is TabControl tabs) || tabs.SelectedTab == this));
+        }
+
         protected override void OnCreateControl()
         {
             base.OnCreateControl();

@@ -40,6 +40,8 @@ namespace Import.Tests
 
             Assert.Equal(4, ImportedRows.Count("SELECT COUNT(*) FROM LOAD_PROFILE_READING L JOIN READING_DETAIL D ON D.ID_READING_DETAIL = L.ID_READING_DETAIL WHERE D.NOINS LIKE @tag", tag));
             Assert.Equal(12.0, Convert.ToDouble(ImportedRows.Scalar("SELECT SUM(L.READVAL) FROM LOAD_PROFILE_READING L JOIN READING_DETAIL D ON D.ID_READING_DETAIL = L.ID_READING_DETAIL WHERE D.NOINS LIKE @tag", tag)));
+            // Demand per hour of 15-minute intervals: four times the usage.
+            Assert.Equal(48.0, Convert.ToDouble(ImportedRows.Scalar("SELECT SUM(L.DEMAND) FROM LOAD_PROFILE_READING L JOIN READING_DETAIL D ON D.ID_READING_DETAIL = L.ID_READING_DETAIL WHERE D.NOINS LIKE @tag", tag)));
         }
 
         [Fact]

@@ -261,6 +261,9 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.IEE
                                     prc.Variables.Add(new DeviceVariableDTO(variable));
                             }
 
+                            // The interval in minutes, as the other importers give it: the saver's demand is 60 / interval times the usage.
+                            prc.NoIntervals = (short)reading.IntervalLength;
+
                             var tzi = GetDeviceTimeZone(Device.TimeZone);
 
                             // Throws if the part after the colon is missing or not an integer;

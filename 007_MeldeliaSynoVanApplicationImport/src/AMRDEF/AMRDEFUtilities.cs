@@ -580,7 +580,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
                         OptionalKe = 1,
                         Description = variableName,
                         UoM = PSUoM.Dimensionless,
-                        VarType = PSVarType.Status
+                        VarType = PSVarType.Status,
+                        VariableCategoryName = "DemandResetCount"
                     };
                     device.Variables.Add(deviceVariable);
                 }
@@ -764,7 +765,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
                         IdVar = variableName,
                         Description = variableName,
                         UoM = PSUoM.Dimensionless,
-                        VarType = PSVarType.Status
+                        VarType = PSVarType.Status,
+                        VariableCategoryName = "ReadingQualityIndicator"
                     };
                     device.Variables.Add(deviceVariable);
                 }
@@ -900,7 +902,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
                             OptionalKe = 1,
                             Description = variableName,
                             UoM = PSUoM.Dimensionless,
-                            VarType = PSVarType.Status
+                            VarType = PSVarType.Status,
+                            VariableCategoryName = "Statuses"
                         };
                         device.Variables.Add(deviceVariable);
                     }
@@ -975,7 +978,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
                         OptionalKe = 1,
                         Description = variableName1,
                         UoM = PSUoM.Dimensionless,
-                        VarType = PSVarType.Status
+                        VarType = PSVarType.Status,
+                        VariableCategoryName = "ReverseEnergySummary"
                     };
                     device.Variables.Add(deviceVariable1);
                 }
@@ -992,7 +996,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
                         OptionalKe = 1,
                         Description = variableName2,
                         UoM = PSUoM.Dimensionless,
-                        VarType = PSVarType.Status
+                        VarType = PSVarType.Status,
+                        VariableCategoryName = "ReverseEnergySummary"
                     };
                     device.Variables.Add(deviceVariable2);
                 }
@@ -1060,7 +1065,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
                         OptionalKe = 1,
                         Description = variableName1,
                         UoM = PSUoM.Dimensionless,
-                        VarType = PSVarType.Status
+                        VarType = PSVarType.Status,
+                        VariableCategoryName = "OutageCountSummary"
                     };
                     device.Variables.Add(deviceVariable1);
                 }
@@ -1077,7 +1083,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
                         OptionalKe = 1,
                         Description = variableName2,
                         UoM = PSUoM.Dimensionless,
-                        VarType = PSVarType.Status
+                        VarType = PSVarType.Status,
+                        VariableCategoryName = "OutageCountSummary"
                     };
                     device.Variables.Add(deviceVariable2);
                 }
@@ -1185,7 +1192,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
                         OptionalKe = 1,
                         Description = variableName,
                         UoM = PSUoM.Dimensionless,
-                        VarType = PSVarType.Status
+                        VarType = PSVarType.Status,
+                        VariableCategoryName = "DemandReset"
                     };
                     device.Variables.Add(deviceVariable);
                 }

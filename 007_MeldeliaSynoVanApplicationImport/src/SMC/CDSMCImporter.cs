@@ -537,7 +537,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC
             string fileName = Path.GetFileNameWithoutExtension(path);
             // Goes to the Export folder under the first SMC path, named after the source file with
             // "_r.log". An existing file is overwritten.
-            Directory.CreateDirectory(ImportSettings.SMCPath.ToList().First() + @"\Export");
+            WriteLogFiles.CreateExportFolder();
             File.WriteAllText(string.Format(@"{0}\Export\{1}_r.log", ImportSettings.SMCPath.ToList().First(), fileName), sb.ToString());
         }
 

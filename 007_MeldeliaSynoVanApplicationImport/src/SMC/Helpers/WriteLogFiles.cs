@@ -9,6 +9,12 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC.Helpers
 {
     public static class WriteLogFiles
     {
+        /// <summary>Makes the Export folder under the first SMCPath entry, where the logs go, when it is missing.</summary>
+        public static void CreateExportFolder()
+        {
+            Directory.CreateDirectory(ImportSettings.SMCPath.ToList().First() + "\\Export");
+        }
+
         /// <summary>
         /// Writes "&lt;name&gt;_error.log" into the Export folder under the first SMCPath entry and
         /// overwrites any earlier log for the same input file. Only op "CR" selects the
@@ -52,8 +58,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC.Helpers
             var filename = Path.GetFileNameWithoutExtension(path);
             
 
-            // First() throws when SMCPath is empty. The Export folder is made when it is missing.
-            Directory.CreateDirectory(ImportSettings.SMCPath.ToList().First() + "\\Export");
+            // First() throws when SMCPath is empty.
+            CreateExportFolder();
             File.WriteAllText(string.Format("{0}\\Export\\{1}_error.log", ImportSettings.SMCPath.ToList().First(), filename), sb.ToString());
         }
 
@@ -74,7 +80,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC.Helpers
 
             var filename = Path.GetFileNameWithoutExtension(path);
 
-            Directory.CreateDirectory(ImportSettings.SMCPath.ToList().First() + "\\Export");
+            CreateExportFolder();
             File.WriteAllText(string.Format("{0}\\Export\\{1}_error.log", ImportSettings.SMCPath.ToList().First(),filename), sb.ToString());
         }
 
@@ -91,7 +97,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC.Helpers
                 sb.AppendLine(a);
             }
 
-            Directory.CreateDirectory(ImportSettings.SMCPath.ToList().First() + "\\Export");
+            CreateExportFolder();
             File.WriteAllText(string.Format("{0}\\Export\\{1}", ImportSettings.SMCPath.ToList().First(), "Alarms.txt"), sb.ToString());
         }
     }

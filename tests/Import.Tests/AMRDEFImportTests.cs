@@ -75,7 +75,11 @@ namespace Import.Tests
                 string.Join("", new[] { "00:15", "00:30", "00:45", "01:00" }.Select((t, i) => string.Format("<Reading RawReading=\"{0}.5\" TimeStamp=\"{1} {2}:00\" />", i + 1, Day, t))) + "</IntervalData>";
             string events = string.Format("<EventData><EventSpec Type=\"Power Outage\" /><Event Value=\"1\" State=\"Active\" TimeStamp=\"{0} 10:00:00\" DiscoveredAt=\"{0} 10:05:00\" /></EventData>" +
                 "<DemandResetCount Count=\"3\" TimeStamp=\"{0} 11:00:00\" />", Day);
-            string document = Document(Readings(tag + "M", tag + "S", Consumption(1234.5), intervals, events), Readings(tag + "P", tag + "T", Consumption(1), intervals, events));
+            // A kW max demand and a kVAR coincident demand at the same time.
+            string demands = string.Format("<MaxDemandData><MaxDemandSpec UOM=\"kW\" Direction=\"Delivered\" TouBucket=\"Total\" MeasurementPeriod=\"Current\" Multiplier=\"1\" />" +
+                "<Reading Value=\"42.75\" TimeStamp=\"{0} 18:15:00\" /></MaxDemandData><CoincidentDemandData><CoincidentDemandSpec UOM=\"kVAR\" Direction=\"Delivered\" " +
+                "TouBucket=\"Total\" MeasurementPeriod=\"Current\" Multiplier=\"1\" /><Reading Value=\"17.5\" TimeStamp=\"{0} 18:15:00\" /></CoincidentDemandData>", Day);
+            string document = Document(Readings(tag + "M", tag + "S", Consumption(1234.5), intervals, events, demands), Readings(tag + "P", tag + "T", Consumption(1), intervals, events, demands));
 
             Assert.Equal("Success", Drop(tag + ".xml", document));
 
@@ -83,8 +87,10 @@ namespace Import.Tests
             {
                 Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM TOPOLOGY WHERE NOINS = @tag AND IDINSTYPE = 'A3'", tag + meter, false));
                 Assert.Equal(4, ImportedRows.Count("SELECT COUNT(*) FROM LOAD_PROFILE_READING L JOIN READING_DETAIL D ON D.ID_READING_DETAIL = L.ID_READING_DETAIL WHERE D.NOINS = @tag", tag + meter, false));
-                // The consumption register, the event and the demand reset count, whose variables are Status (register) ones.
-                Assert.Equal(3, Registers(tag + meter));
+                // The consumption register, the event and the demand reset count, whose variables are Status (register) ones, and the two demands.
+                Assert.Equal(5, Registers(tag + meter));
+                Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM READREGS WHERE NOINS = @tag AND IDVAR = 'kVARDeliveredTotalCurrent' AND READVAL = 17.5 AND DATETIME = TIMESTAMP '" + Day + " 18:15:00'", tag + meter, false)
+                    + ImportedRows.Count("SELECT COUNT(*) FROM TMP_READINGS_RG WHERE NOINS = @tag AND IDVAR = 'kVARDeliveredTotalCurrent' AND READVAL = 17.5 AND DATETIME = TIMESTAMP '" + Day + " 18:15:00'", tag + meter, false));
                 Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM TMP_READINGS_RG WHERE NOINS = @tag AND IDVAR = 'Power Outage'", tag + meter, false));
             }
             Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM DEVICE_SOCKET_DATES WHERE IDSOCKET = @tag", tag + "S", false));

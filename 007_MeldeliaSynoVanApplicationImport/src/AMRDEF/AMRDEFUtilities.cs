@@ -243,9 +243,11 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
                         {
                             readings.Add(MapCumulativeDemandDataReading(obj as CumulativeDemandDataType, device, collectionTime, traceManager));
                         }
-                        else if (obj is CoincidentDemandSpecType)
+                        else if (obj is CoincidentDemandDataType)
                         {
-                            readings.Add(MapCoincidentDemandSpecReading(obj as CoincidentDemandDataType, device, collectionTime, traceManager));
+                            var coincidentDemandReading = MapCoincidentDemandSpecReading(obj as CoincidentDemandDataType, device, collectionTime, traceManager);
+                            if (coincidentDemandReading != null)
+                                readings.Add(coincidentDemandReading);
                         }
                         else if (obj is PresentDemandDataType)
                         {

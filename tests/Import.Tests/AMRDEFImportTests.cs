@@ -63,9 +63,9 @@ namespace Import.Tests
             return ImportedRows.DropAndWait(ImportSettings.AMRDEFPath[0], name, content, ImportSettings.AMRDEFSuccessFolder, ImportSettings.AMRDEFUnSuccessFolder);
         }
 
-        int Registers(string device)
+        int Registers(string device, string condition = "")
         {
-            return ImportedRows.Count("SELECT COUNT(*) FROM READREGS WHERE NOINS = @tag", device, false) + ImportedRows.Count("SELECT COUNT(*) FROM TMP_READINGS_RG WHERE NOINS = @tag", device, false);
+            return ImportedRows.Count("SELECT COUNT(*) FROM READREGS WHERE NOINS = @tag" + condition, device, false) + ImportedRows.Count("SELECT COUNT(*) FROM TMP_READINGS_RG WHERE NOINS = @tag" + condition, device, false);
         }
 
         [Fact]
@@ -89,8 +89,7 @@ namespace Import.Tests
                 Assert.Equal(4, ImportedRows.Count("SELECT COUNT(*) FROM LOAD_PROFILE_READING L JOIN READING_DETAIL D ON D.ID_READING_DETAIL = L.ID_READING_DETAIL WHERE D.NOINS = @tag", tag + meter, false));
                 // The consumption register, the event and the demand reset count, whose variables are Status (register) ones, and the two demands.
                 Assert.Equal(5, Registers(tag + meter));
-                Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM READREGS WHERE NOINS = @tag AND IDVAR = 'kVARDeliveredTotalCurrent' AND READVAL = 17.5 AND DATETIME = TIMESTAMP '" + Day + " 18:15:00'", tag + meter, false)
-                    + ImportedRows.Count("SELECT COUNT(*) FROM TMP_READINGS_RG WHERE NOINS = @tag AND IDVAR = 'kVARDeliveredTotalCurrent' AND READVAL = 17.5 AND DATETIME = TIMESTAMP '" + Day + " 18:15:00'", tag + meter, false));
+                Assert.Equal(1, Registers(tag + meter, " AND IDVAR = 'kVARDeliveredTotalCurrent' AND READVAL = 17.5 AND DATETIME = TIMESTAMP '" + Day + " 18:15:00'"));
                 Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM TMP_READINGS_RG WHERE NOINS = @tag AND IDVAR = 'Power Outage'", tag + meter, false));
             }
             Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM DEVICE_SOCKET_DATES WHERE IDSOCKET = @tag", tag + "S", false));

@@ -77,12 +77,13 @@ public class XbeeComm:IXbeeComm
                 fs.Close();
             }
             catch { }
+            fs = null;
         }
     }
 
     public bool connect()
     {
-        EnableLog(log);
+        if (!log || fs == null) EnableLog(log);
 
         if (log) fs.WriteLine(DateTime.Now.ToString("dd/MM/yy HH:mm:ss.fff") + " -> Abriendo Puerto");
 

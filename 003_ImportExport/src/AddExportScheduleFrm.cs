@@ -519,6 +519,20 @@ namespace ImportExport
             if (editing)
             {
                 schedule.CommonTask.Id = this.schedule.CommonTaskId;
+                if (cmbExportType.SelectedIndex == 4)
+                {
+                    schedule.ExportFileSetting.CommonTaskId = this.schedule.CommonTaskId;
+                }
+                else if (this.schedule.ExportFileSetting != null)
+                {
+                    schedule.ExportFileSetting = new ExportFileSetting();
+                    schedule.ExportFileSetting.FileSettings = new FileSettings();
+                    schedule.ExportFileSetting.CommonTaskId = this.schedule.CommonTaskId;
+                    schedule.ExportFileSetting.FileSettings.Prefix = string.Empty;
+                    schedule.ExportFileSetting.FileSettings.Suffix = string.Empty;
+                    schedule.ExportFileSetting.FileSettings.ApplicationCodeIndex = 0;
+                    schedule.ExportFileSetting.FileSettings.TransmissionTypeIndex = 0;
+                }
             }
 
             return schedule;

@@ -75,6 +75,8 @@ namespace ImportExport.Net
                 // list and are written back on save.
                 List<string> folders = this.lbFolders.DataSource as List<string>;
                 folders.Add(folderBrowserDialog1.SelectedPath);
+                this.lbFolders.DataSource = null;
+                this.lbFolders.DataSource = folders;
             }
         }
 
@@ -95,6 +97,8 @@ namespace ImportExport.Net
                     folders.Remove((item as string));
 
                 }
+                this.lbFolders.DataSource = null;
+                this.lbFolders.DataSource = folders;
             }
         }
 

@@ -189,6 +189,12 @@ namespace ImportExport.Net
 
         private void SetControlVisibility(bool value)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action<bool>(SetControlVisibility), value);
+                return;
+            }
+
             serviceConnected = value;
             btnStop.Enabled = value;
 
@@ -241,6 +247,7 @@ namespace ImportExport.Net
             }
             catch
             {
+                SetControlVisibility(false);
             }
             finally
             {
@@ -312,6 +319,9 @@ namespace ImportExport.Net
             {
                 ExportScheduleWithProgress scheduleWithProgress = gvExports.GetRow(rowHandle) as ExportScheduleWithProgress;
 
+                if (scheduleWithProgress == null)
+                    continue;
+
                 if (!scheduleWithProgress.ExportSchedule.CommonTask.OnExecution)
                 {
                     exportService.RemoveExportSchedule(scheduleWithProgress.ExportSchedule);
@@ -350,6 +360,9 @@ namespace ImportExport.Net
             foreach (var rowHandle in gvExports.GetSelectedRows())
             {
                 ExportScheduleWithProgress scheduleWithProgress = gvExports.GetRow(rowHandle) as ExportScheduleWithProgress;
+
+                if (scheduleWithProgress == null)
+                    continue;
 
                 if (scheduleWithProgress.ExportSchedule.CommonTask.OnExecution)
                     Session.ImportService.CancelExport(scheduleWithProgress.ExportSchedule.CommonTaskId);
@@ -390,8 +403,14 @@ namespace ImportExport.Net
             // Set for the whole move so that a timer tick or a button click does not start the
             // worker a second time.
             movingFiles = true;
-            MoveFilesToRemoteSource();
-            movingFiles = false;
+            try
+            {
+                MoveFilesToRemoteSource();
+            }
+            finally
+            {
+                movingFiles = false;
+            }
         }
 
         #endregion

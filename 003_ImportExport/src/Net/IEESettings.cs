@@ -67,6 +67,8 @@ namespace ImportExport.Net
             {
                 List<string> pathList = lbFolders.DataSource as List<string>;
                 pathList.Add(folderBrowserDialog1.SelectedPath);
+                lbFolders.DataSource = null;
+                lbFolders.DataSource = pathList;
             }
         }
 
@@ -84,6 +86,8 @@ namespace ImportExport.Net
                 {
                     pathList.Remove(path as string);
                 }
+                lbFolders.DataSource = null;
+                lbFolders.DataSource = pathList;
             }
         }
 

@@ -203,6 +203,8 @@ namespace ImportExport.Net
                 if (folderDialog.ShowDialog() != DialogResult.Cancel)
                 {
                     remoteFolders.Add(folderDialog.SelectedPath);
+                    this.lbRemoteFolders.DataSource = null;
+                    this.lbRemoteFolders.DataSource = remoteFolders;
                 }
             }
         }
@@ -219,6 +221,8 @@ namespace ImportExport.Net
                     {
                         remoteFolders.Remove(item as string);
                     }
+                    this.lbRemoteFolders.DataSource = null;
+                    this.lbRemoteFolders.DataSource = remoteFolders;
                 }
             }
             catch

@@ -69,6 +69,8 @@ namespace ImportExport.Net
             {
                 List<string> folders = lbFolders.DataSource as List<string>;
                 folders.Add(folderBrowserDialog1.SelectedPath);
+                lbFolders.DataSource = null;
+                lbFolders.DataSource = folders;
             }
         }
         private void RemoveFolder_Click(object sender, EventArgs e)
@@ -83,6 +85,8 @@ namespace ImportExport.Net
                 {
                     folders.Remove(item as string);
                 }
+                lbFolders.DataSource = null;
+                lbFolders.DataSource = folders;
             }
         }
         private void Ok_Click(object sender, EventArgs e)
@@ -120,7 +124,7 @@ namespace ImportExport.Net
         /// </summary>
         private void Cancel_Click(object sender, EventArgs e)
         {
-            ActiveForm.Close();
+            Close();
         }
 
         protected override void Dispose(bool disposing)

@@ -52,6 +52,8 @@ namespace ImportExport.Net
             {
                 List<string> folders = lbFolders.DataSource as List<string>;
                 folders.Add(folderBrowserDialog1.SelectedPath);
+                lbFolders.DataSource = null;
+                lbFolders.DataSource = folders;
             }
         }
 
@@ -68,6 +70,8 @@ namespace ImportExport.Net
                 {
                     folders.Remove(item as string);
                 }
+                lbFolders.DataSource = null;
+                lbFolders.DataSource = folders;
             }
         }
 

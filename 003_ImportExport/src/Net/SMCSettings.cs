@@ -49,6 +49,8 @@ namespace ImportExport.Net
             {
                 var list = lbFolders.DataSource as System.Collections.Generic.List<string>;
                 list.Add(folderBrowserDialog1.SelectedPath);
+                lbFolders.DataSource = null;
+                lbFolders.DataSource = list;
             }
         }
 
@@ -63,6 +65,8 @@ namespace ImportExport.Net
 
                 foreach (object item in lbFolders.SelectedItems)
                     list.Remove(item as string);
+                lbFolders.DataSource = null;
+                lbFolders.DataSource = list;
             }
         }
 

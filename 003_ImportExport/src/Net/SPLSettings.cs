@@ -72,6 +72,8 @@ namespace ImportExport.Net
                 // that same list object as SPLPath.
                 List<string> dsSource = (this.lblFolders.DataSource as List<string>);
                 dsSource.Add(this.fbdFolders.SelectedPath);
+                this.lblFolders.DataSource = null;
+                this.lblFolders.DataSource = dsSource;
             }
         }
         #endregion BtnAddFolder_Click
@@ -91,6 +93,8 @@ namespace ImportExport.Net
                 {
                     dsSource.Remove(item as string);
                 }
+                this.lblFolders.DataSource = null;
+                this.lblFolders.DataSource = dsSource;
             }
         }
         #endregion BtnRemoveFolder_Click

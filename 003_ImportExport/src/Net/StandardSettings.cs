@@ -56,6 +56,8 @@ namespace ImportExport.Net
                 // and later saved by Ok.
                 List<string> Folders = lbFolders.DataSource as List<string>;
                 Folders.Add(folderBrowserDialog1.SelectedPath);
+                lbFolders.DataSource = null;
+                lbFolders.DataSource = Folders;
             }
         }
 
@@ -74,6 +76,8 @@ namespace ImportExport.Net
                 {
                     Folders.Remove(item as string);
                 }
+                lbFolders.DataSource = null;
+                lbFolders.DataSource = Folders;
             }
            
         }
@@ -107,7 +111,7 @@ namespace ImportExport.Net
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            Form.ActiveForm.Close();
+            this.Close();
         }
     }
 }

@@ -53,6 +53,8 @@ namespace ImportExport.Net
                 // the Add below would then throw.
                 var source = lbFolders.DataSource as List<string>;
                 source.Add(folderBrowserDialog1.SelectedPath);
+                lbFolders.DataSource = null;
+                lbFolders.DataSource = source;
             }
 
         }
@@ -69,6 +71,8 @@ namespace ImportExport.Net
                 
                 foreach ( object dir in lbFolders.SelectedItems)
                     source.Remove(dir as string);
+                lbFolders.DataSource = null;
+                lbFolders.DataSource = source;
 
             }
 

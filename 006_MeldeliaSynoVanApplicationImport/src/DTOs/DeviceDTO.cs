@@ -510,7 +510,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.DTOs
                     PortGroupId = "All workstations"
                 });
             }
-            else if (this.ConnectionSettings.ConnectionType != PSConnectionType.Direct)
+            else if (this.ConnectionSettings.ConnectionType == PSConnectionType.Direct)
             {
                 PortGroups.Add(new MeterPortGroupsAssignmentDTO()
                 {

@@ -40,13 +40,13 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.DTOs
             if (!string.IsNullOrWhiteSpace(device.GPSLatitude))
             {
                 // Hemisphere letters are stripped before parsing, so "12.5S" becomes 12.5 and the
-                // sign of the south half is not kept.
+                // sign of the south half is applied after parsing.
                 stringGpsValue = device.GPSLatitude.Replace("S", String.Empty).Replace("N", String.Empty);
                 // Invariant culture keeps the decimal point fixed, so "12.5" parses the same on
                 // every machine locale.
                 if (Double.TryParse(stringGpsValue, NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue))
                 {
-                    this.GPSLatitude = doubleValue;
+                    this.GPSLatitude = device.GPSLatitude.Contains("S") ? -doubleValue : doubleValue;
                 }
             }
             if (!string.IsNullOrWhiteSpace(device.GPSLongitude))
@@ -54,7 +54,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.DTOs
                 stringGpsValue = device.GPSLongitude.Replace("W", String.Empty).Replace("E", String.Empty);
                 if (Double.TryParse(stringGpsValue, NumberStyles.Float, CultureInfo.InvariantCulture, out doubleValue))
                 {
-                    this.GPSLongitude = doubleValue;
+                    this.GPSLongitude = device.GPSLongitude.Contains("W") ? -doubleValue : doubleValue;
                 }
             }
 

@@ -16,9 +16,19 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.DTOs
         }
         public TensionLevelSettingsDTO(Device device)
         {
-            Ct = Convert.ToDouble(device.CT);
-            Pt = Convert.ToDouble(device.PT);
+            Ct = ParseRatio(device.CT);
+            Pt = ParseRatio(device.PT);
             TensionLevel = device.TensionLevel;
+        }
+
+        private static Double ParseRatio(string value)
+        {
+            if (value != null && value.Contains(":"))
+            {
+                var parts = value.Split(':');
+                return Convert.ToDouble(parts[0]) / Convert.ToDouble(parts[1]);
+            }
+            return Convert.ToDouble(value);
         }
         [XmlAttribute("PT")]
         public Double Pt { get; set; }

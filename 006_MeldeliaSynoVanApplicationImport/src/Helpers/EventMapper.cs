@@ -23,7 +23,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers
         /// Variables missing from the device are created and added to device.DeviceVariables as a
         /// side effect.
         /// </summary>
-        public static List<Events> MapEvents(Device device, IEnumerable<ReadingDTO> events, TimeZoneInfo tzi)
+        public static List<Events> MapEvents(Device device, IEnumerable<ReadingDTO> events, TimeZoneInfo tzi, string type)
         {
             if (events.Count() == 0)
             {
@@ -135,9 +135,12 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers
                         }
 
                         step = 5;
-                        // Overwrites the UTC fields set above with values derived from the local
-                        // time and the zone.
-                        UpdateReadingDate(tzi, newEvent);
+                        // Triacta events keep the UTC date parts they came with; for other types
+                        // the UTC fields set above are overwritten from the local time and the zone.
+                        if (type != "Triacta")
+                        {
+                            UpdateReadingDate(tzi, newEvent);
+                        }
                         eventsEntity.Add(newEvent);
                     }
                 }
@@ -263,12 +266,12 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers
         }
 
         /// <summary>
-        /// Uses only the whole hours of the zone's base offset, so daylight saving and half-hour
-        /// offsets are ignored; with base offset +5:30 a 12:00 local time becomes 07:00 UTC.
+        /// Uses the zone's full offset at the local time, including daylight saving and half-hour
+        /// offsets; with offset +5:30 a 12:00 local time becomes 06:30 UTC.
         /// </summary>
         private static void UpdateReadingDate(TimeZoneInfo tzi, Events newEvent)
         {
-            newEvent.UTCDateTime = newEvent.DateTime.AddHours(-tzi.BaseUtcOffset.Hours);
+            newEvent.UTCDateTime = newEvent.DateTime - tzi.GetUtcOffset(DateTime.SpecifyKind(newEvent.DateTime, DateTimeKind.Unspecified));
             newEvent.UTCDay = (short)newEvent.UTCDateTime.Day;
             newEvent.UTCDoW = newEvent.UTCDateTime.DayOfWeek.ToString().Substring(0, 3);
             newEvent.UTCHour = (short)newEvent.UTCDateTime.Hour;

@@ -174,7 +174,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers.Savers
                         }
                     }
                     step = 5;
-                    var deviceEvents = EventMapper.MapEvents(device, readings.Where(r => r.Device.DeviceId == deviceId && r.VariableType == Domain.MainModule.Entities.PSVarType.Event), deviceTimeZone);
+                    var deviceEvents = EventMapper.MapEvents(device, readings.Where(r => r.Device.DeviceId == deviceId && r.VariableType == Domain.MainModule.Entities.PSVarType.Event), deviceTimeZone, type);
                     if (deviceEvents != null)
                     {
                         if (deviceEvents.Count() == 0)

@@ -578,8 +578,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers
                 if (!ret)
                     return ret;
 
-                // MapDevicesAndReadings catches its own exceptions. A mapping error therefore
-                // leaves the lists partly filled rather than stopping this method.
+                // MapDevicesAndReadings traces its own exceptions and rethrows them, so a mapping
+                // error stops this method and the save fails.
                 MapDevicesAndReadings(devices, devicesToAdd, registersToSave, eventsToSave, loadProfilesToSave, lastReadsToSave, validSchedules, type);
                 ret = SaveDevices(devicesToAdd.ToList());
 
@@ -1033,8 +1033,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers
                         }
                     }
 
-                    // Add throws if the same device id occurs twice in the batch, which ends the
-                    // mapping of every later device.
+                    // Add throws if the same device id occurs twice in the batch, which fails the
+                    // whole save.
                     ResulByDevice.Add(item.DeviceId, redignsByDevice);
                 }
 
@@ -1045,6 +1045,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers
             {
                 IoCFactory.Resolve<ITraceManager>()
                           .TraceError(new PSException(4000, string.Format("Error MapDevicesAndReadings in step {0}",  step), ex));
+                throw;
             }
         }
 
@@ -1333,7 +1334,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers
                         {
                             var tempDetail =
                                        detail.Where(r => r.IdVar.Trim().ToLower().Equals(variable.Trim().ToLower())).OrderByDescending(
-                                           r => r.ReadingDetailId).First();
+                                           r => r.ReadingDetailId).FirstOrDefault();
                             if (tempDetail != null)
                             {
                                 if (!readingDetailIdDictionary.ContainsKey(tempDetail.ReadingDetailId))
@@ -1359,7 +1360,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers
                         {
                             var tempDetail =
                                        detail.Where(r => r.IdVar.Trim().ToLower().Equals(variable.Trim().ToLower())).OrderByDescending(
-                                           r => r.ReadingDetailId).First();
+                                           r => r.ReadingDetailId).FirstOrDefault();
 
                             if (tempDetail != null)
                             {

@@ -220,9 +220,9 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers
 
         private static void UpdateReadingDate(TimeZoneInfo tzi, LoadProfileReading newReading, int bias)
         {
-            // Only the whole-hour part of the base offset is applied, so an offset of -5h turns
-            // local 10:00 into UTC 15:00. Any minutes in the offset are not applied.
-            newReading.UTCDateTime = newReading.DateTime.AddHours(-tzi.BaseUtcOffset.Hours);
+            // The full base offset is applied, so an offset of -5h turns
+            // local 10:00 into UTC 15:00. Any minutes in the offset are applied too.
+            newReading.UTCDateTime = newReading.DateTime.AddMinutes(-tzi.BaseUtcOffset.TotalMinutes);
             // Readings flagged as DST are also shifted back by the device bias in minutes.
             if (newReading.DstFlag)
             {
@@ -276,9 +276,9 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers
                         // DaysBefore days, so lastReadDate must have a value here.
                         filterLastread(deviceMedianReadings.Where(r => r.VariableName == cat).ToList(), result, deviceCache, fr != default(DateTime) ? fr : lastReadDate.Value.AddDays(-PSCache.DaysBefore));
 
-                        // This tests the whole NewLPReadings list, which also holds readings of
-                        // earlier variables, not just cat.
-                        if (result.NewLPReadings.Count != 0)
+                        // This tests only the NewLPReadings of cat, since the list also holds
+                        // readings of earlier variables.
+                        if (result.NewLPReadings.Any(n => n.VariableName == cat))
                         {
                             step = 5;
                             var thedate = result.NewLPReadings.Where(n => n.VariableName == cat).OrderByDescending(n => n.Reading.DateTime).FirstOrDefault();

@@ -280,9 +280,9 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers
 
         private static void UpdateReadingDate(ReadRegs newReading, TimeZoneInfo tzi)
         {
-            // Shifts by whole hours of the zone's base offset only, so a +05:30 zone moves the
-            // time by 5 hours and daylight saving is not applied.
-            newReading.UTCDateTime = newReading.DateTime.AddHours(-(tzi.BaseUtcOffset.Hours));
+            // Shifts by the zone's full offset at the local time, including minutes and
+            // daylight saving.
+            newReading.UTCDateTime = newReading.DateTime - tzi.GetUtcOffset(DateTime.SpecifyKind(newReading.DateTime, DateTimeKind.Unspecified));
             newReading.UTCDay = (short)newReading.UTCDateTime.Day;
             newReading.UTCDoW = newReading.UTCDateTime.DayOfWeek.ToString().Substring(0, 3);
             newReading.UTCHour = (short)newReading.UTCDateTime.Hour;

@@ -739,14 +739,15 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers.Savers
                             .ToList()
                             .Find(x => !x.EndDate.HasValue);
 
-                        // If another device is still active, the socket's log line is marked fail,
-                        // but the new link is still added. Find returns null when no log line has
+                        // If another device is still active, the socket's log line is marked fail
+                        // and the new link is skipped. Find returns null when no log line has
                         // this socket id, and setting Result then throws.
                         if (oldActiveSocketDevice != null)
                         {
                             var log = _logsToInsert.Find(x => x.Socket == socket.SocketId);
                             log.Result = MeterSyncResult.fail.ToString();
                             log.Details = string.Format("Socket {0} has active device {1} and cannot assign device {2}", socket.SocketId, oldActiveSocketDevice.DeviceId, socketDevice.Device.DeviceId);
+                            continue;
                         }
 
                         oldSocket.SocketDevices.Add(socketDevice.ToSocketDevices());
@@ -839,7 +840,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers.Savers
                             {
                                 ChangedItem = "Active device end date",
                                 OldValue = null,
-                                NewValue = socketDevice.StartDate.ToString(System.Globalization.CultureInfo.InvariantCulture)
+                                NewValue = socketDevice.EndDate.ToString(System.Globalization.CultureInfo.InvariantCulture)
                             });
                         }
                     }

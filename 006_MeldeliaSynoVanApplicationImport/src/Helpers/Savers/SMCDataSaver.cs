@@ -79,10 +79,9 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers.Savers
                 }
 
                 step = 3;
-                if (objectToSave.CallSchedules != null && objectToSave.CallSchedules.Count > 0)
+                if (success && objectToSave.CallSchedules != null && objectToSave.CallSchedules.Count > 0)
                 {
-                    // This result overwrites any earlier failure, so a failed socket step followed
-                    // by schedules that save still reaches the commit.
+                    // Schedules are saved only when the earlier steps succeeded.
                     success = SaveCallSchedules(objectToSave.CallSchedules);
                 }
 
@@ -98,7 +97,11 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers.Savers
             }
             catch (Exception ex)
             {
-                // If an exception is thrown, no rollback call is made here and false is returned.
+                // If an exception is thrown, the transaction is rolled back and false is returned.
+                if (tService != null)
+                {
+                    tService.GeneralRollBack();
+                }
                 var aex = new PSException(4000,
                     string.Format(Language.Message_ErrorSavingDataStep, step), ex);
                 IoCFactory.Resolve<ITraceManager>().TraceError(aex, "");
@@ -203,13 +206,10 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers.Savers
                 step = 3;
                 if (oldSocket.Count() > 0)
                 {
-                    // Keeps an incoming socket if it differs from at least one open assignment, so
-                    // with two or more open assignments almost every socket passes.
+                    // Keeps an incoming socket unless an open assignment already has the same
+                    // socket and device.
                     socketsListFilter = Socketslist
-                        .SelectMany(s => oldSocket, (s, sc) => new { s, sc })
-                        .Where(a => a.s.SocketId != a.sc.SocketId)
-                        .Select(a => a.s)
-                        .Distinct()
+                        .Where(s => !oldSocket.Any(sc => sc.SocketId == s.SocketId && sc.DeviceId == s.Devices[0].Device.DeviceId))
                         .ToList();
 
                     UpdateSocketDevices = new List<SocketDevices>();
@@ -217,10 +217,10 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers.Savers
                     Dictionary<string, DateTime> lastRegisterDate = new Dictionary<string, DateTime>();
 
                     step = 31;
-                    // An open assignment is closed when any incoming socket differs from it by
-                    // socket or by device.
-                    deviceIds = oldSocket.SelectMany(sc => Socketslist, (sc, s) => new { sc, s })
-                            .Where(a => a.s.SocketId != a.sc.SocketId || a.s.Devices[0].Device.DeviceId != a.sc.DeviceId).Select(a => a.sc.DeviceId).Distinct().ToList();
+                    // An open assignment is closed when no incoming socket has both its socket
+                    // and its device.
+                    deviceIds = oldSocket
+                            .Where(sc => !Socketslist.Any(s => s.SocketId == sc.SocketId && s.Devices[0].Device.DeviceId == sc.DeviceId)).Select(sc => sc.DeviceId).Distinct().ToList();
 
                     step = 32;
                     lastRegisterDate = IoCFactory.Resolve<ILastReadService>().GetLastRegister(deviceIds);

@@ -59,18 +59,17 @@ namespace Meldelia.SynoVan.Application.ImportExport.Core.Helpers.Savers
                 // Waits without limit, polling every 3 seconds, until the connection test passes,
                 // then starts the transaction that SaveReadings commits or rolls back.
                 GetTransaction(ref transaction);
-                // The result of mapping is overwritten below, so a mapping failure still saves
-                // whatever was collected before the failing step.
+                // A mapping failure or an empty mapping rolls back the transaction without saving.
                 result = ValidReadings(readigns, importType);
-                if (Events.Count == 0 && Registers.Count == 0 && LoadProfile.Count == 0)
+                if (!result || (Events.Count == 0 && Registers.Count == 0 && LoadProfile.Count == 0))
                 {
                     result = false;
+                    transaction.GeneralRollBack();
                 }
                 else
                 {
-                    // Reached only when at least one register, event or load-profile reading was
-                    // mapped; with none, no save runs and the transaction opened above is left
-                    // uncommitted.
+                    // Reached only when mapping succeeded and at least one register, event or
+                    // load-profile reading was mapped.
                     result = SaveReadings(readigns, ref transaction, importType);
                 }
             }

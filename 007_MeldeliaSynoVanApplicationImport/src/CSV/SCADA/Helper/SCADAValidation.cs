@@ -21,21 +21,25 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.CSV.SCADA.Helper
             oDataAdapter.AddParameterWithValue("DeviceID", deviceID);
 
             dataReader = oDataAdapter.ExecuteDataReader();
-            // A null reader is treated the same as no match, so the caller cannot tell a failed
-            // lookup from an unknown device.
-            if (dataReader != null)
+            try
             {
-                // Only the existence of a row matters; the selected column is never read, and one
-                // row is enough for true.
-                if (!dataReader.Read())
+                // A null reader is treated the same as no match, so the caller cannot tell a failed
+                // lookup from an unknown device.
+                if (dataReader != null)
                 {
-                    return false;
-                }
-                else
-                {
-                    return true;
+                    // Only the existence of a row matters; the selected column is never read, and one
+                    // row is enough for true.
+                    if (!dataReader.Read())
+                    {
+                        return false;
+                    }
+                    else
+                    {
+                        return true;
+                    }
                 }
             }
+            finally { if (dataReader != null) dataReader.Close(); oDataAdapter.CloseConnection(); }
             return false;
         }
 
@@ -53,17 +57,21 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.CSV.SCADA.Helper
             oDataAdapter.AddParameterWithValue("DeviceID", deviceID);
 
             dataReader = oDataAdapter.ExecuteDataReader();
-            if (dataReader != null)
+            try
             {
-                if (!dataReader.Read())
+                if (dataReader != null)
                 {
-                    return false;
-                }
-                else
-                {
-                    return true;
+                    if (!dataReader.Read())
+                    {
+                        return false;
+                    }
+                    else
+                    {
+                        return true;
+                    }
                 }
             }
+            finally { if (dataReader != null) dataReader.Close(); oDataAdapter.CloseConnection(); }
             return false;
         }
     }

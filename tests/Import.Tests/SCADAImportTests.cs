@@ -17,11 +17,11 @@ namespace Import.Tests
 
         public void Dispose() { ImportedRows.Clean(tag); }
 
-        string File(string device)
+        string File(string device, int minutes = 15)
         {
             DateTime day = DateTime.Today.AddDays(-1);
             return device + ";" + Environment.NewLine + string.Join(Environment.NewLine,
-                Enumerable.Range(1, 4).Select(i => string.Format("{0:dd/MM/yyyy HH:mm};{1}.5;0.5", day.AddMinutes(15 * i), i))) + Environment.NewLine;
+                Enumerable.Range(1, 4).Select(i => string.Format("{0:dd/MM/yyyy HH:mm};{1}.5;0.5", day.AddMinutes(minutes * i), i))) + Environment.NewLine;
         }
 
         string Drop(string content)
@@ -29,18 +29,21 @@ namespace Import.Tests
             return ImportedRows.DropAndWait(ImportSettings.SCADAPath[0], tag + ".csv", content, ImportSettings.SCADASuccessFolder, ImportSettings.SCADAUnSuccessFolder);
         }
 
-        [Fact]
-        public void J18_SCADA_intervals_land_in_the_load_profile_of_both_channels()
+        /// <summary>The device's interval length is the minutes between two lines, an hour included.</summary>
+        [Theory]
+        [InlineData(15)]
+        [InlineData(60)]
+        public void J18_SCADA_intervals_land_in_the_load_profile_of_both_channels(int minutes)
         {
             ImportedRows.AddDevice(tag, "(GMT) Greenwich Mean Time",
                 new DeviceVariable { VarType = "M", IdVar = "kWhD", Channel = 1, Ke = 1, KvaNumber = 0 },
                 new DeviceVariable { VarType = "M", IdVar = "kWhR", Channel = 2, Ke = 1, KvaNumber = 0 });
 
-            Assert.Equal("Success", Drop(File(tag)));
+            Assert.Equal("Success", Drop(File(tag, minutes)));
 
             Assert.Equal(8, ImportedRows.Count("SELECT COUNT(*) FROM LOAD_PROFILE_READING L JOIN READING_DETAIL D ON D.ID_READING_DETAIL = L.ID_READING_DETAIL WHERE D.NOINS LIKE @tag", tag));
             Assert.Equal(12.0, Convert.ToDouble(ImportedRows.Scalar("SELECT SUM(L.USAGE_DATA) FROM LOAD_PROFILE_READING L JOIN READING_DETAIL D ON D.ID_READING_DETAIL = L.ID_READING_DETAIL WHERE D.NOINS LIKE @tag AND D.IDVAR = 'kWhD'", tag)));
-            Assert.Equal(15, ImportedRows.Count("SELECT NOINTERVALS FROM TOPOLOGY WHERE NOINS LIKE @tag", tag));
+            Assert.Equal(minutes, ImportedRows.Count("SELECT NOINTERVALS FROM TOPOLOGY WHERE NOINS LIKE @tag", tag));
         }
 
         [Fact]

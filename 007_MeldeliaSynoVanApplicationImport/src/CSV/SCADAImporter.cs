@@ -278,6 +278,11 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.CSV
             // The BAD flag lives on the shared DeviceDTO. It is set by DeviceReadings when the
             // device or a channel failed validation, so checking the first reading is enough. All
             // of that device's readings are then dropped from the result.
+            if (this.devicesList[i].Readings.Count == 0)
+            {
+                return false;
+            }
+
             if (this.devicesList[i].Readings[0].Device.Flag == "BAD")
             {
                 this.importResult.importedObject.Readings = this.importResult.importedObject.Readings.FindAll(c => c.Device.DeviceId != this.devicesList[i].DeviceId);
@@ -389,9 +394,9 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.CSV
                 }
 
                 this.UpdateProcess(60, Main.Resources.Messages.Message_Finished);
-                this.traceManager.TraceInfo(Main.Resources.Messages.Message_SCADAImport_ProcessFinished, Main.Resources.Messages.Message_ProcessEnd);
                 if (this.traceManager != null)
                 {
+                    this.traceManager.TraceInfo(Main.Resources.Messages.Message_SCADAImport_ProcessFinished, Main.Resources.Messages.Message_ProcessEnd);
                     this.traceManager.Dispose();
                     this.traceManager = null;
                 }
@@ -679,6 +684,11 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.CSV
         private static TimeZoneInfo GetDeviceTimeZone(string devicetz)
         {
             var devicetzaux = devicetz.Replace("GMT", "UTC");
+            if (devicetzaux.IndexOf("UTC") < 0 || devicetzaux.IndexOf(")") - 1 < 0 || devicetzaux.IndexOf("UTC") + devicetzaux.IndexOf(")") - 1 > devicetzaux.Length)
+            {
+                return TimeZoneInfo.Local;
+            }
+
             // Cuts the offset text out of a display name. For "(GMT-06:00) Central", replacing
             // gives "(UTC-06:00) Central". "UTC" sits at index 1 and ")" at index 10, so the
             // length is 9 and the result is "UTC-06:00". The first system zone whose display name
@@ -781,9 +791,9 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.CSV
         {
             TimeSpan ts = new TimeSpan();
             ts = fecha2 - fecha1;
-            // Only the Minutes component of the difference is kept. 15 minutes gives 15, but 60
-            // minutes gives 0.
-            return short.Parse(ts.Minutes.ToString());
+            // The whole difference in minutes is kept. 15 minutes gives 15 and 60 minutes gives
+            // 60.
+            return short.Parse(((int)ts.TotalMinutes).ToString());
         }
 
         #endregion

@@ -34,9 +34,13 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Helpers
         /// <param name="fileExtension">File extension to move.</param>
         public static void MoveFiles(string sourceFolder, string destinationFolder, string fileExtension = "")
         {
-            // An empty extension is left as it is, so the move command then names only the source
-            // folder followed by a backslash.
-            if (!string.IsNullOrEmpty(fileExtension))
+            // An empty extension becomes "*", so the move command then matches every file in the
+            // source folder.
+            if (string.IsNullOrEmpty(fileExtension))
+            {
+                fileExtension = "*";
+            }
+            else
             {
                 // For example, "txt" becomes "*.txt", a wildcard that matches every file with that
                 // extension in the source folder.
@@ -82,7 +86,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Helpers
                     // removed.
                     IoCFactory.Resolve<ITraceManager>().TraceWarning(string.Format(Globalization.Resources.Language.Message_PathsExist, sourceFolder, destinationFolder), Globalization.Resources.Language.Caption_NoFilesMoved);
                     IoCFactory.Resolve<ITraceManager>().TraceWarning(Globalization.Resources.Language.Message_VerifyPermissions, Globalization.Resources.Language.Caption_NoFilesMoved);
-                    // Here the extension is already in its "*.ext" form, or empty.
+                    // Here the extension is already in its "*.ext" form, or "*".
                     IoCFactory.Resolve<ITraceManager>().TraceWarning(string.Format(Globalization.Resources.Language.Message_VerifyFilesToMove, fileExtension), Globalization.Resources.Language.Caption_NoFilesMoved);
                     // The early return skips any further handling when nothing was moved.
                     return;

@@ -205,7 +205,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.IEE
 
                 // Channel IDs have the form "device:channel"; only the part before the first colon
                 // identifies the device.
-                this.MeterReadingDocument.Channels.ToList().ForEach(x => { devices.Add(x.ChannelID.IntervalChannelID.Split(':')[0]); });
+                this.MeterReadingDocument.Channels.Where(x => x.ChannelID != null && x.ChannelID.IntervalChannelID != null).ToList().ForEach(x => { devices.Add(x.ChannelID.IntervalChannelID.Split(':')[0]); });
 
                 var DbDevice = IoCFactory.Resolve<IDeviceService>().GetDevicesforImport(devices).ToList();
 
@@ -297,13 +297,12 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.IEE
                                         Demand = Convert.ToDouble(reading0.Value),
                                     };
 
-                                    // Only the whole-hour part of the base offset is applied, so a
-                                    // zone at UTC+5:30 shifts readings by 5 hours; daylight saving
-                                    // is ignored. UTCDate keeps the unshifted time.
+                                    // The zone's full offset at the reading time is applied,
+                                    // daylight saving included. UTCDate keeps the unshifted time.
                                     if (this.MeterReadingDocument.ImportExportParameters != null)
                                         if (this.MeterReadingDocument.ImportExportParameters.DataFormat != null)
                                             if (this.MeterReadingDocument.ImportExportParameters.DataFormat.ReadingTimestampType == ReadingTimestampType.Utc)
-                                                var_Reading.ReadingDate = var_Reading.ReadingDate.AddHours(tzi.BaseUtcOffset.Hours);
+                                                var_Reading.ReadingDate = var_Reading.ReadingDate.Add(tzi.GetUtcOffset(DateTime.SpecifyKind(var_Reading.ReadingDate, DateTimeKind.Utc)));
 
                                     // Pulse counts are turned into units, e.g. 12 pulses with
                                     // multiplier 0.5 give 6 for value, usage and demand alike.

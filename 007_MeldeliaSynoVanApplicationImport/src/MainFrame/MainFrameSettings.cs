@@ -2,6 +2,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.MainFrame
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using Meldelia.SynoVan.Domain.MainModule;
     using Meldelia.SynoVan.Domain.MainModule.Entities;
     using Infrastructure.CrossCutting.IoC;
@@ -48,9 +49,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.MainFrame
             set
             {
                 var settingStopReading = this.GetMainFrameExportSettings("MAINFRAME_STOP_READINGS_DEC_POS", "0");
-                // The value is written with decimal.ToString, so a fractional value such as 2.5 is
-                // stored and later fails to parse, which resets it to 0.
-                settingStopReading.Value = value.ToString();
+                // The value is written as invariant integer text; any fractional part is dropped.
+                settingStopReading.Value = decimal.Truncate(value).ToString("0", CultureInfo.InvariantCulture);
             }
         }
 
@@ -71,7 +71,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.MainFrame
             set
             {
                 var settingStartDateTime = this.GetMainFrameExportSettings("MAINFRAME_START_READINGS_DEC_POS", "0");
-                settingStartDateTime.Value = value.ToString();
+                settingStartDateTime.Value = decimal.Truncate(value).ToString("0", CultureInfo.InvariantCulture);
             }
         }
 

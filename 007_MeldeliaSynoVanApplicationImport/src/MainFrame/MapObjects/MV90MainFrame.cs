@@ -35,10 +35,15 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.MainFrame.MapObjects
                 string cleanLine = new string(Convert.ToChar(" "), recordLength);
                 this.Data = encoding.GetBytes(cleanLine);
 
-                // The first four bytes hold length and record code as 16-bit binary in machine
-                // byte order (little-endian on x86), not as text; values above 32767 wrap.
+                // The first four bytes hold length and record code as 16-bit binary in big-endian
+                // byte order, not as text; values above 32767 wrap.
                 byte[] dataShort = BitConverter.GetBytes((Int16)recordLength);
                 byte[] codeShort = BitConverter.GetBytes((Int16)recordCode);
+                if (BitConverter.IsLittleEndian)
+                {
+                    Array.Reverse(dataShort);
+                    Array.Reverse(codeShort);
+                }
                 Array.Copy(dataShort, 0, this.Data, 0, 2);
                 Array.Copy(codeShort, 0, this.Data, 2, 2);
 

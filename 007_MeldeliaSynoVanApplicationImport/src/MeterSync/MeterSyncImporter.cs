@@ -253,12 +253,12 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.MeterSync
 
                         if (deviceHistory != null && deviceHistory.Count > 0)
                         {
-                            // The history is ordered by end date so that Last returns the most
-                            // recent assignment that ended before now.
+                            // The history is ordered by end date so that LastOrDefault returns the
+                            // most recent assignment that ended before now, or null when none has.
                             deviceHistory.Sort((a, b) =>
-                                               a.EndDate.Value.CompareTo(b.EndDate.Value));
+                                               Nullable.Compare(a.EndDate, b.EndDate));
                             previousDeviceHistory =
-                                deviceHistory.Last(
+                                deviceHistory.LastOrDefault(
                                     sd =>
                                     sd.EndDate != null &&
                                     sd.EndDate.Value.CompareTo(DateTime.Now) < 0);
@@ -398,6 +398,10 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.MeterSync
                 _currentResult = MeterSyncResult.Passed;
             }
             _currentSocket.JustUpdate = forUpdate;
+            if (!forUpdate)
+            {
+                _currentResult = MeterSyncResult.Passed;
+            }
             if (isEqualsDate)
             {
                 _currentSocket.JustUpdateStartDate = isEqualsDate;

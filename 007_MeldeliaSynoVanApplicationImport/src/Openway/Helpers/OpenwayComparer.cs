@@ -27,7 +27,24 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Openway.Helpers
             }
             catch
             {
-                return 1;
+                var xHasTimestamp = HasTimestamp(x);
+                var yHasTimestamp = HasTimestamp(y);
+                if (xHasTimestamp != yHasTimestamp)
+                    return xHasTimestamp ? -1 : 1;
+                return string.CompareOrdinal(x, y);
+            }
+        }
+
+        private static bool HasTimestamp(string path)
+        {
+            try
+            {
+                DateTime.ParseExact(Path.GetFileName(path).Substring(0, 19), "yyyy-MM-dd HH-mm-ss", null);
+                return true;
+            }
+            catch
+            {
+                return false;
             }
         }
     }

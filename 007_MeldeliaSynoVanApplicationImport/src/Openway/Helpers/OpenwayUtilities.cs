@@ -430,23 +430,22 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Openway.Helpers
             var windowsTimeZoneString = device.Location.MeterTimeZone.Substring(device.Location.MeterTimeZone.IndexOf("(") + 1,
                                                               device.Location.MeterTimeZone.IndexOf(")") - 1).Replace("GMT", "UTC");
 
-            // The first system zone whose display name contains the offset text wins. Several
+            // The first system zone whose display name contains the offset text in parentheses wins. Several
             // zones share an offset, but they all share the same base offset, so the choice does
             // not change the result.
             foreach(var tmpTimeZone in TimeZoneInfo.GetSystemTimeZones())
             {
-                if(tmpTimeZone.DisplayName.Contains(windowsTimeZoneString))
+                if(tmpTimeZone.DisplayName.Contains("(" + windowsTimeZoneString + ")"))
                 {
                     timeZone = tmpTimeZone;
                     break;
                 }
             }
 
-            // The local time uses only the whole-hour part of the zone's base offset, so a zone
-            // such as UTC+05:30 shifts readings by 5 hours. For example, 08:00 UTC with base
-            // offset +01:00 gives 09:00.
-            newReading.ReadingDate = newReading.UTCDate.AddHours(timeZone.BaseUtcOffset.Hours);
-            newReading.ReadingEndDate = newReading.UTCEndDate.AddHours(timeZone.BaseUtcOffset.Hours);
+            // The local time uses the zone's full base offset, hours and minutes. For example,
+            // 08:00 UTC with base offset +01:00 gives 09:00.
+            newReading.ReadingDate = newReading.UTCDate.AddMinutes(timeZone.BaseUtcOffset.TotalMinutes);
+            newReading.ReadingEndDate = newReading.UTCEndDate.AddMinutes(timeZone.BaseUtcOffset.TotalMinutes);
 
             // DST intervals are pushed one hour past the standard-time conversion so that the
             // repeated hour does not collide with non-DST readings.

@@ -321,10 +321,9 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC
                 if (sock.SocketDevices.Count > 0)
                 {
                     devId = sock.SocketDevices.Last().DeviceId;
-                    // The match is a case-insensitive substring test. The device id is lowered and
-                    // trimmed, but item.NUMBER is not, so an upper-case NUMBER never matches a
-                    // lowered id.
-                    if (!devId.ToLower().Trim().Contains(item.NUMBER))
+                    // The match is a case-insensitive substring test. The device id and
+                    // item.NUMBER are both lowered and trimmed.
+                    if (!devId.ToLower().Trim().Contains(item.NUMBER.ToLower().Trim()))
                     {
                         return;
                     }
@@ -385,6 +384,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC
                 else
                 {
                     serial2 = item.SVCNO;
+                    item.ErrorMessage = "El número de servicio eléctrico no corresponde a ningún cliente configurado en SynoVan.";
                     return;
                 }
             }

@@ -40,8 +40,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC
             get { return orderNo; }
             set
             {
-                // A null value throws NullReferenceException here instead of being stored.
-                if (value.Length > 12)
+                // A null value is stored as is.
+                if (value != null && value.Length > 12)
                 {
                     throw new ArgumentOutOfRangeException("ORDERNO", "Longitud de numero de orden mayor a estipulada: [12]");
                 }

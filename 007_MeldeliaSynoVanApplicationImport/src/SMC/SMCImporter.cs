@@ -1035,6 +1035,10 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC
         /// </summary>
         public void Dispose()
         {
+            if (this.importThread != null && this.importThread.IsAlive)
+            {
+                this.importThread.Join();
+            }
             // Clearing progress here makes a later GetProgress or UpdateProcess create a new
             // default one with a new ProcessId.
             this.progress = null;

@@ -21,8 +21,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC
         public int GetHashCode(SMCObject obj)
         {
             // Adding the two hashes keeps the hash consistent with Equals. A null NSE or CONTAD
-            // throws here, and the same values in swapped fields give the same hash.
-            return obj.NSE.GetHashCode() + obj.CONTAD.GetHashCode();
+            // hashes as 0, and the same values in swapped fields give the same hash.
+            return (obj.NSE == null ? 0 : obj.NSE.GetHashCode()) + (obj.CONTAD == null ? 0 : obj.CONTAD.GetHashCode());
         }
     }
 }

@@ -2,6 +2,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SPL.Helpers
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.IO;
 
     /// <summary>
@@ -37,11 +38,30 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SPL.Helpers
             }
             catch
             {
-                // A name too short or without a parsable date is reported as greater, so such
-                // files tend to sort after the dated ones.
-                return +1;
+                // A name too short or without a parsable date is reported as greater than a dated
+                // one, so such files sort after the dated ones, among themselves by name.
+                bool hasX = TryGetDate(x, out a);
+                bool hasY = TryGetDate(y, out b);
+                if (hasX == hasY)
+                    return string.CompareOrdinal(x, y);
+                return hasX ? -1 : 1;
             }
 
+        }
+
+        private static bool TryGetDate(string path, out DateTime date)
+        {
+            date = DateTime.MinValue;
+            try
+            {
+                string name = Path.GetFileName(path);
+                return name != null && name.Length >= 12
+                    && DateTime.TryParseExact(name.Substring(4, 8), "MMddyyyy", null, DateTimeStyles.None, out date);
+            }
+            catch
+            {
+                return false;
+            }
         }
 
         #endregion

@@ -56,10 +56,11 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Standard.Helpers
                     foreach (ReadingDTO reading in list)
                     {
                         // The readings are only flagged, not shifted, because the file already
-                        // holds clock-changed times. This test uses OR, so it covers a window that
-                        // wraps past the new year.
-                        if (reading.ReadingDate > DstStart
-                            || reading.ReadingDate < DstEnd)
+                        // holds clock-changed times. A window whose start is after its end wraps
+                        // past the new year and uses OR.
+                        if (DstStart < DstEnd
+                            ? (reading.ReadingDate > DstStart && reading.ReadingDate < DstEnd)
+                            : (reading.ReadingDate > DstStart || reading.ReadingDate < DstEnd))
                         {
                             reading.DstApplied = true;
                         }

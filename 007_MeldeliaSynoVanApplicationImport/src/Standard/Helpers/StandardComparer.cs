@@ -8,11 +8,11 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Standard.Helpers
     {
         /// <summary>
         /// Orders names by the yyyyMMddHHmmss stamp that follows the first '['. A name without '['
-        /// sorts after one with it, and if neither has it the result is 1.
+        /// sorts after one with it, and if neither has it the result is 0.
         /// </summary>
         public int Compare(string x, string y)
         {
-            if (!x.Contains('[')) { return 1; }
+            if (!x.Contains('[')) { return y.Contains('[') ? 1 : 0; }
             if (!y.Contains('[')) { return -1; }
 
             try

@@ -107,8 +107,17 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Standard
 
             // Both steps run even when the file or device check fails, so settings and last-read
             // data are loaded before the result is tested.
-            LoadDocument();
-            GetSettingsPR();
+            try
+            {
+                LoadDocument();
+                GetSettingsPR();
+            }
+            catch (Exception e)
+            {
+                traceManager.TraceError(new PSException(11002, String.Format("Error importing file : {0}", this.path), e));
+                this.importResult.Result = false;
+                this.importResult.ErrorMessage = "Error importing file.";
+            }
 
             // A failed file or device check ends the run before any file is opened.
             if (!importResult.Result) { FinishProcess(); return; }
@@ -439,7 +448,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Standard
             try
             {
                 string s = IoCFactory.Resolve<IDeviceService>().GetDeviceForImport(deviceId).TimeZone;
-                if (s.Substring(5, s.LastIndexOf(")") - 5) == string.Empty)
+                if (s.LastIndexOf(")") == 4 || s.Substring(5, s.LastIndexOf(")") - 5) == string.Empty)
                 {
                     return 0;
                 }
@@ -450,8 +459,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Standard
                 }
                 else
                 {
-                    // The minutes are added, not subtracted: "(UTC+05:30)" gives -300+30 = -270.
-                    min = (-1 * (Convert.ToInt16(s.Substring(5, 2))) * 60) + Convert.ToInt16(s.Substring(8, 2));
+                    // Example: "(UTC+05:30)" gives -(5*60+30) = -330.
+                    min = -1 * ((Convert.ToInt16(s.Substring(5, 2)) * 60) + Convert.ToInt16(s.Substring(8, 2)));
                 }
                
                 return min;

@@ -576,6 +576,12 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Triacta
             // that exception leaves MapLPIntervals through its catch.
             deviceTimeZone = deviceTimeZone.Substring(deviceTimeZone.IndexOf("UTC"), deviceTimeZone.IndexOf(")") - 1);
 
+            // A bare "UTC" token carries no offset, so it is the UTC zone itself.
+            if (deviceTimeZone == "UTC")
+            {
+                return TimeZoneInfo.Utc;
+            }
+
             TimeZoneInfo UTC_DeviceTimeZone = TimeZoneInfo.Local;
 
             var systemTimeZonesList = TimeZoneInfo.GetSystemTimeZones();

@@ -38,8 +38,8 @@ namespace Meldelia.SynoVan.Application.PQDif.MapObjects
             tagRecordType = guid;
             sizeData = new PQDifTypes.SIZE4(sizedata);
             linkNextRecord = new PQDifTypes.LINKABS4(linknextrecord);
-            // When false, the checksum bytes are left out of the output entirely, so the reserved
-            // words move up and the written header becomes shorter than sizeHeader states.
+            // When false, a zero word is written in place of the checksum so the header keeps
+            // the size sizeHeader states.
             NeededCheckSum = checksumneed;
             // The checksum is only stored here, never computed; callers pass the value they want
             // written.
@@ -69,6 +69,10 @@ namespace Meldelia.SynoVan.Application.PQDif.MapObjects
                 if (NeededCheckSum != false)
                 {
                     ListByte.AddRange(checksum.ToBinary().ToList<byte>());
+                }
+                else
+                {
+                    ListByte.AddRange(new PQDifTypes.UINT4(0).ToBinary().ToList<byte>());
                 }
                 for (int index = 0; index < auiReserved.Length; index++)
                 {

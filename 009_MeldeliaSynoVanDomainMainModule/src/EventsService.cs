@@ -67,7 +67,7 @@ namespace Meldelia.SynoVan.Domain.MainModule
 
         /// <summary>
         /// With bulk inserts on, the result comes from the repository; on the per-item path it
-        /// stays true even if an event fails.
+        /// is false if any event fails.
         /// </summary>
         public bool AddEvents(List<Events> eventPs)
         {
@@ -88,16 +88,20 @@ namespace Meldelia.SynoVan.Domain.MainModule
                 }
                 else
                 {
-                    // This inner catch swallows the first failure and skips the remaining events
-                    // with no trace, and saved stays true.
-                    try
+                    // Each failure is traced and sets saved to false; the remaining events are
+                    // still attempted.
+                    foreach (var evnt in eventPs)
                     {
-                        foreach (var evnt in eventPs)
+                        try
                         {
                             AddEvent(evnt);
                         }
+                        catch (Exception ex)
+                        {
+                            traceManager.TraceError(new PSException(16002, "Error storing events", ex));
+                            saved = false;
+                        }
                     }
-                    catch { }
                 };
   
             }

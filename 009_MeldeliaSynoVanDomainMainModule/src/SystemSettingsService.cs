@@ -9,8 +9,9 @@ using Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Exceptions;
 namespace Meldelia.SynoVan.Domain.MainModule
 {
     /// <summary>
-    /// Single-item writes log a failure under 12001 and swallow it. The list insert and the two
-    /// lookups rethrow instead.
+    /// Single-item add and remove log a failure under 12001 and swallow it; single-item modify and
+    /// the list modify log it and rethrow. The list insert and the two lookups rethrow without
+    /// logging.
     /// </summary>
     public class SystemSettingsService : ISystemSettingsService
     {
@@ -77,12 +78,13 @@ namespace Meldelia.SynoVan.Domain.MainModule
             catch (Exception ex)
             {
                 traceManager.TraceError(new PSException(12001, "Error updating system settings", ex), "");
+                throw;
             }
         }
 
         /// <summary>
         /// All changes are committed once, after the whole loop. If one Modify throws, Commit is
-        /// skipped and the error is only logged.
+        /// skipped and the error is logged and rethrown.
         /// </summary>
         public void ModifySystemSettingsList(List<SystemSetting> systemSettings)
         {
@@ -97,11 +99,12 @@ namespace Meldelia.SynoVan.Domain.MainModule
             catch (Exception ex)
             {
                 traceManager.TraceError(new PSException(12001, "Error updating system settings", ex), "");
+                throw;
             }
         }
 
         /// <summary>
-        /// Unlike the single-item add, failures here propagate to the caller instead of being
+        /// Unlike the single-item add, failures here propagate to the caller without being
         /// logged.
         /// </summary>
         public void AddSystemSettings(List<SystemSetting> systemSettings)

@@ -623,6 +623,13 @@ namespace Meldelia.SynoVan.Domain.MainModule.Entities
             this.MonX = source.MonX;
             this.DayX = source.DayX;
             this.HourX = source.HourX;
+            this.Description = source.Description;
+            this.UTCYear = source.UTCYear;
+            this.UTCMon = source.UTCMon;
+            this.AccountNo = source.AccountNo;
+            this.ClientId = source.ClientId;
+            this.DateTimeMSec = source.DateTimeMSec;
+            this.UTCDateTimeMsec = source.UTCDateTimeMsec;
         }
 
         public static implicit operator Events(AlternativeEvents source)
@@ -648,6 +655,12 @@ namespace Meldelia.SynoVan.Domain.MainModule.Entities
                 UTCHour = source.UTCHour,
                 MiliSecond = source.MiliSecond,
                 StringVal = source.StringVal,
+                Category = source.CATEGORY,
+                UoM = source.UoM,
+                YearX = source.YearX,
+                MonX = source.MonX,
+                DayX = source.DayX,
+                HourX = source.HourX,
             };
 
             return item;

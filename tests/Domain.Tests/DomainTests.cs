@@ -160,6 +160,18 @@ namespace Domain.Tests
         }
 
         [Fact]
+        public void ABulkBatchKeepsEachEventsUtcDateAccountAndClient()
+        {
+            FakeEventsRepository repository = new FakeEventsRepository();
+            PSCache.UseBulkInserts = true;
+
+            new EventsService(repository, new FakeTrace()).AddEvents(new List<Events> { new Events { DeviceId = "D1", IdVar = "E1", UTCYear = 2024, UTCMon = 3, AccountNo = "A1", ClientId = "C1" } });
+
+            AlternativeEvents saved = repository.Batches[0][0];
+            Assert.Equal("2024 3 A1 C1", string.Join(" ", saved.UTCYear, saved.UTCMon, saved.AccountNo, saved.ClientId));
+        }
+
+        [Fact]
         public void ABadEventFailsTheWholeBulkBatch()
         {
             FakeEventsRepository repository = new FakeEventsRepository();

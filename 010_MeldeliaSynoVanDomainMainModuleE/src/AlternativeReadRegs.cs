@@ -528,6 +528,8 @@ namespace Meldelia.SynoVan.Domain.MainModule.Entities
             MonX = source.MonX;
             DayX = source.DayX;
             HourX = source.HourX;
+            AccountNo = source.AccountNo;
+            IdClient = source.IdClient;
 
         }
 
@@ -555,7 +557,13 @@ namespace Meldelia.SynoVan.Domain.MainModule.Entities
                 UTCDoW = source.UTCDoW,
                 UTCMon = source.UTCMon,
                 UTCYear = source.UTCYear,
-                UTCHour = source.UTCHour
+                UTCHour = source.UTCHour,
+                Factor = source.Factor,
+                Category = source.CATEGORY,
+                YearX = source.YearX,
+                MonX = source.MonX,
+                DayX = source.DayX,
+                HourX = source.HourX
 
             };
         }

@@ -27,17 +27,14 @@ namespace Meldelia.SynoVan.Domain.MainModule.Entities.CommonMetadata
         /// </summary>
         [Required(ErrorMessageResourceType = typeof(Language), ErrorMessageResourceName = "Caption_Required")]
         [DataType(DataType.Text, ErrorMessageResourceType = typeof(Language), ErrorMessageResourceName = "Caption_Required")]
-        [StringLength(50, ErrorMessageResourceType = typeof(Language), ErrorMessageResourceName = "Message_StringLength")]
         [Display(ResourceType = typeof(Language), Name = "Caption_Port")]
         public int Port { get; set; }
 
-        [StringLength(50, ErrorMessageResourceType = typeof(Language), ErrorMessageResourceName = "Message_StringLength")]
         [DataType(DataType.Text, ErrorMessageResourceType = typeof(Language), ErrorMessageResourceName = "Caption_Required")]
         [Required(ErrorMessageResourceType = typeof(Language), ErrorMessageResourceName = "Caption_Required")]
         [Display(ResourceType = typeof(Language), Name = "Caption_BaudRate")]
         public int Baudrate { get; set; }
 
-        [StringLength(50, ErrorMessageResourceType = typeof(Language), ErrorMessageResourceName = "Message_StringLength")]
         [Required(ErrorMessageResourceType = typeof(Language), ErrorMessageResourceName = "Caption_Required")]
         [DataType(DataType.Text, ErrorMessageResourceType = typeof(Language), ErrorMessageResourceName = "Caption_Required")]
         [Display(ResourceType = typeof(Language), Name = "Caption_Timeout")]

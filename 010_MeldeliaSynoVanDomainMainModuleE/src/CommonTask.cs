@@ -515,13 +515,18 @@ namespace Meldelia.SynoVan.Domain.MainModule.Entities
         {
             if(PSFrequency == Meldelia.SynoVan.Domain.MainModule.Entities.Frequency.Month)
             {
-                // Months are counted as Year*12+Month. An execution in month 3 with now in month 5
-                // of the same year adds 2 months and keeps the day and time of day. AddMonths
-                // clamps the day, so the 31st becomes the 30th in a 30-day month. Period plays no
-                // part here.
+                // Months are counted as Year*12+Month. With a period of 1, an execution in month 3
+                // with now in month 5 of the same year adds 2 months, or 1 if that day is still
+                // ahead, and keeps the day and time of day. AddMonths clamps the day, so the 31st
+                // becomes the 30th in a 30-day month. The month count is rounded down to a whole
+                // number of periods.
                 int executionMonth = ExecutionDate.Year * 12 + ExecutionDate.Month;
                 int currentMonth = DateTime.Now.Year * 12 + DateTime.Now.Month;
-                return this.ExecutionDate.AddMonths(currentMonth - executionMonth);
+                int months = currentMonth - executionMonth;
+                if (Period > 0) months -= ((months % Period) + Period) % Period;
+                DateTime anchor = this.ExecutionDate.AddMonths(months);
+                if (anchor > DateTime.Now && Period > 0) anchor = this.ExecutionDate.AddMonths(months - Period);
+                return anchor;
             }
             else
             {

@@ -97,9 +97,9 @@ namespace Meldelia.SynoVan.Domain.MainModule.Entities.Custom
                 || dynamicdate == DynamicDate.Last7Days
                 )
             {
-                // Moves the end of these N-day ranges forward to today at 23:59. The start is not
-                // changed.
-                dates[1] = dates[1].AddDays(1);
+                // When includeToday is set, moves the end of these N-day ranges forward to today at
+                // 23:59. The start is not changed.
+                dates[1] = includeToday ? dates[1].AddDays(1) : dates[1];
             }
             return dates;
         }

@@ -75,6 +75,7 @@ namespace Meldelia.SynoVan.Domain.MainModule.Entities
                 if ((int)tempDate.DayOfWeek == DayOfWeek)
                 {
                     count--;
+                    tempDay = tempDate.Day;
                 }
 
                 if (count == 0)
@@ -84,6 +85,12 @@ namespace Meldelia.SynoVan.Domain.MainModule.Entities
                 }
 
                 tempDate = tempDate.AddDays(1);
+
+                // Stop at the end of the month and keep the last occurrence found.
+                if (tempDate.Month != Month)
+                {
+                    break;
+                }
             }
 
             DstDate = new DateTime(Year, Month, tempDay, Hour, Minute, Second);

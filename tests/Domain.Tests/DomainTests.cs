@@ -186,6 +186,18 @@ namespace Domain.Tests
         }
     }
 
+    public class DstObjectTests
+    {
+        /// <summary>Occurrence 5 is the last one: March 2023 has four Sundays, the last on the 26th.</summary>
+        [Fact]
+        public void AFifthOccurrenceTheMonthLacksIsItsLastOne()
+        {
+            DstObject dst = new DstObject("0003000501000000");
+            dst.UpdateDstDate(2023);
+            Assert.Equal(new DateTime(2023, 3, 26, 1, 0, 0), dst.DstDate);
+        }
+    }
+
     internal class FakeTrace : ITraceManager
     {
         public List<Exception> Errors = new List<Exception>();

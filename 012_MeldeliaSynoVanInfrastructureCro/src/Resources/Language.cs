@@ -20,6 +20,7 @@ namespace Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Resources
         /// </summary>
         static XmlDocument doc;
         static string path;
+        static readonly object syncRoot = new object();
 
         /// <summary>
         /// Folder that holds the Language.en, Language.es and Language.pt files. It must be set
@@ -1190,9 +1191,12 @@ namespace Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Resources
         /// </summary>
         public static void ResetLanguage()
         {
-            doc = null;
+            lock (syncRoot)
+            {
+                doc = null;
 
-            LoadXmlDocument();
+                LoadXmlDocument();
+            }
         }
 
         /// <summary>
@@ -1203,6 +1207,8 @@ namespace Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Resources
         /// </summary>
         static string GetNodeValue(string propertyName, string defaultValue)
         {
+            lock (syncRoot)
+            {
             // LoadXmlDocument runs on every property read, so the language file is re-read from
             // disk on each access. Edits to the file or a language switch show up on the next read
             // without a restart. The doc == null test covers the failure path, where
@@ -1224,6 +1230,7 @@ namespace Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Resources
             // InnerText joins the text of all descendants, so markup nested inside an entry is
             // flattened into one string.
             return node.InnerText;
+            }
         }
 
         /// <summary>

@@ -112,6 +112,17 @@ namespace Data.Tests
         }
 
         [Fact]
+        public void A_connection_test_inside_a_transaction_keeps_the_rows_added_before_it()
+        {
+            Device device = NewDevice("-1");
+            transaction.StartTransaction();
+            devices.AddDevice(device);
+            Assert.True(PSConnection.TestConnection());
+            transaction.GeneralCommit();
+            Assert.True(devices.DeviceExists(device.DeviceId));
+        }
+
+        [Fact]
         public void CleanImportLog_deletes_only_the_logs_older_than_the_days_kept()
         {
             var logs = IoCFactory.Resolve<IImportLogService>();

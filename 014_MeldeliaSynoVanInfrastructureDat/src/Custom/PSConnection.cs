@@ -187,6 +187,9 @@ namespace Meldelia.SynoVan.Infrastructure.Data.Core.Custom
                 // Inside a thread's transaction this is the shared connection, so every command on
                 // that thread runs on it.
                 command.Connection = GetConnection();
+                PSConnectionPool pool;
+                if (connectionsDict.TryGetValue(Thread.CurrentThread, out pool) && pool != null)
+                    command.Transaction = pool.Transaction;
                 command.CommandType = commandtype;
                 command.CommandText = commandText;
                 command.CommandTimeout = DBCommandTimeOut;
@@ -384,8 +387,8 @@ namespace Meldelia.SynoVan.Infrastructure.Data.Core.Custom
             DbConnection conn = PSConnection.GetConnection();
             try
             {
-                if (conn.State == ConnectionState.Open) conn.Close();
-                conn.Open();
+                if (conn.State == ConnectionState.Open && PSConnection.GetActualTransaction() == null) conn.Close();
+                if (conn.State != ConnectionState.Open) conn.Open();
                 OnLine = true;
                 // The connection is kept open when this thread has a transaction, since it is then
                 // the shared pooled connection.

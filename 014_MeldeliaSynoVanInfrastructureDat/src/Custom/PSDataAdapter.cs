@@ -251,6 +251,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.Core.Custom
             try
             {
                 DbDataAdapter adapter = PSConnection.GetDataAdapter(commandText, commandType);
+                SetParameters(adapter.SelectCommand.Parameters);
                 DataTable dt = new DataTable();
                 adapter.Fill(dt);
                 // The connection is closed even when it is the thread's shared transactional

@@ -323,7 +323,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomMapping
 
                     table.Rows.Add(row);
                 }
-                catch { }
+                catch { throw; }
             }
         }
 

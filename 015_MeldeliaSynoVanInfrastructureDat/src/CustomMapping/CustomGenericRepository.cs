@@ -972,16 +972,17 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomMapping
             }
             catch (Exception e)
             {
-                if(e.Message.ToLower().Contains("timeout"))
+                if(e.Message.ToLower().Contains("timeout") && ++timeoutRetry <= C_MAX_TIME_OUT_RETRIES)
                 {
                     return SqlBulkInsert(table); // Force retry
                 }
-                else if (e.Message.ToLower().Contains("was deadlocked on lock resources with another process"))
+                else if (e.Message.ToLower().Contains("was deadlocked on lock resources with another process") && ++timeoutRetry <= C_MAX_TIME_OUT_RETRIES)
                 {
                     return SqlBulkInsert(table); // Force retry
                 }
                 else
                 {
+                    timeoutRetry = 0;
                     this.traceManager.TraceError(new PSException(1002, "Error executing Sql bulk insert", e), "");
                     return false;
                 }

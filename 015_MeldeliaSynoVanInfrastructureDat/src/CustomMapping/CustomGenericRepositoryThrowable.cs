@@ -857,7 +857,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomMapping
         /// Copies run inside a transaction begun from PSConnection with FireTriggers set, so
         /// triggers on the table still fire.
         /// </summary>
-        private Boolean SqlBulkInsert(DataTable table)
+        private Boolean SqlBulkInsert(DataTable table, int retry = 0)
         {
             try
             {
@@ -879,11 +879,11 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomMapping
                     }
                     catch (Exception ex)
                     {
-                        // Any error whose message mentions a timeout starts the whole copy again
-                        // recursively, with no limit on attempts.
-                        if (ex.Message.ToLower().Contains("timeout"))
+                        // An error whose message mentions a timeout starts the copy again, at most
+                        // three times; then it is traced and reported as a failure.
+                        if (ex.Message.ToLower().Contains("timeout") && retry < 3)
                         {
-                            return SqlBulkInsert(table);
+                            return SqlBulkInsert(table, retry + 1);
                         }
                         else
                         {
@@ -896,9 +896,9 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomMapping
             }
             catch (Exception ex)
             {
-                if (ex.Message.ToLower().Contains("timeout"))
+                if (ex.Message.ToLower().Contains("timeout") && retry < 3)
                 {
-                    return SqlBulkInsert(table);
+                    return SqlBulkInsert(table, retry + 1);
                 }
                 else
                 {

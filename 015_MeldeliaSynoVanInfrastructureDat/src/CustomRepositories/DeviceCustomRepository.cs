@@ -75,6 +75,14 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
             {
                 throw;
             }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
+
+                if (sqlDa != null)
+                    sqlDa.CloseConnection();
+            }
         }
 
         /// <summary>
@@ -121,6 +129,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     reader.Close();
                     reader.Dispose();
                 }
+                sqlDa.CloseConnection();
             }
             return device;
         }
@@ -700,6 +709,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     reader.Close();
                     reader.Dispose();
                 }
+                sqlDa.CloseConnection();
             }
             return result;
         }
@@ -1566,14 +1576,14 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
             if (!isDevice && referenceName.Contains("Device User"))
             {
                 field = "TOPOLOGY_USER_DEFINED.USER_DEFINED{0}";
-                result = string.Format(field, referenceName.Substring(referenceName.LastIndexOf(" ") + 1));
+                result = string.Format(field, int.Parse(referenceName.Substring(referenceName.LastIndexOf(" ") + 1)));
                 return result;
             }
 
             // Names containing "Defined" take the number after the last space. For example, "User
             // Defined 7" for a customer gives CLIENTS.USER_DEFINED7.
             if (referenceName.Contains("Defined"))
-                result = string.Format(field, referenceName.Substring(referenceName.LastIndexOf(" ") + 1));
+                result = string.Format(field, int.Parse(referenceName.Substring(referenceName.LastIndexOf(" ") + 1)));
             else
             {
                 DeviceCustomRepository repo = new DeviceCustomRepository(TraceManager);

@@ -28,6 +28,8 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
 
         public List<DeviceLastReads> GetDevicesLastReads(List<string> deviceIds)
         {
+            if (deviceIds.Count == 0)
+                return new List<DeviceLastReads>();
             List<string> idsString = new List<string>();
             deviceIds.ForEach(x => idsString.Add(string.Format("'{0}'", x.ToUpper().Replace("'", "''"))));
             string sql = string.Format("SELECT [TABLE].*, VAR_CATEGORY_NAME, VARIABLE_TYPE FROM [SCHEMA].[TABLE], [SCHEMA].VARIABLE_CATEGORY WHERE [TABLE].VAR_CATEGORY_ID = VARIABLE_CATEGORY.VAR_CATEGORY_ID AND UPPER([TABLE].NOINS) IN ({0})", string.Join(",", idsString));
@@ -69,6 +71,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     dataReader.Dispose();
                     
                 }
+                dataAdapter.CloseConnection();
             }
             return items;
 
@@ -109,6 +112,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     dataReader.Dispose();
 
                 }
+                dataAdapter.CloseConnection();
             }
             return returnValue;
         }
@@ -118,7 +122,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
             try
             {
                 List<string> deviceIds = new List<string>();
-                items.Select(i => i.DeviceId).Distinct().ToList().ForEach(x => deviceIds.Add(string.Format("'{0}'", x)));
+                items.Select(i => i.DeviceId).Distinct().ToList().ForEach(x => deviceIds.Add(string.Format("'{0}'", x.Replace("'", "''"))));
                 PartitionedDelete(Mapper.TableName, Mapper.GetPropertyColumnName(ReflectionHelper.GetPropertyName(() => new DeviceLastReads().DeviceId)), deviceIds);
             }
             catch (Exception ex)

@@ -171,7 +171,10 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                 });
 
                 stage = 2;
-                repo.AddItems(variablesToAdd);
+                if (!repo.AddItems(variablesToAdd))
+                {
+                    return false;
+                }
                 
                 // The merge runs only when something was handed over. Its boolean result is
                 // ignored, but a failure message from it throws.
@@ -503,11 +506,15 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
             }
             finally
             {
-                // Only the reader is closed in this method.
+                // The reader and the adapter's connection are closed here.
                 if (dataReader != null)
                 {
                     dataReader.Close();
                     dataReader.Dispose();
+                }
+                if (psDataAdapter != null)
+                {
+                    psDataAdapter.CloseConnection();
                 }
             }
 

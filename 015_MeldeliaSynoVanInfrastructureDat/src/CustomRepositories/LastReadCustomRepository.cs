@@ -381,6 +381,11 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     reader.Close();
                     reader.Dispose();
                 }
+
+                if (adapter != null)
+                {
+                    adapter.CloseConnection();
+                }
             }
 
             return series;

@@ -49,9 +49,9 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
             // fromDate onward is returned.
             query.Append(" AND READING_DETAIL.NOINS = @NOINS AND DATETIME >= @fromDate ");
 
-            // The placeholder is always replaced with IDVAR, so the Variable argument is matched
-            // against CONFIG.IDVAR and byidvar has no effect on the query.
-            string searchField = "IDVAR";
+            // The placeholder is replaced with IDVAR when byidvar is set, otherwise with
+            // DESCRIPTION, so the Variable argument is matched against the chosen CONFIG column.
+            string searchField = byidvar ? "IDVAR" : "DESCRIPTION";
             query = query.Replace("[SEARCHFIELD]", searchField);
 
             PSDataAdapter dataAdapter = new PSDataAdapter();
@@ -102,6 +102,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     // Dispose
                     dataReader.Dispose();
                 }
+                dataAdapter.CloseConnection();
             }
 
             return result;
@@ -225,6 +226,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     // Dispose
                     dataReader.Dispose();
                 }
+                dataAdapter.CloseConnection();
             }
 
             return result;
@@ -291,6 +293,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     // Dispose
                     dataReader.Dispose();
                 }
+                dataAdapter.CloseConnection();
             }
 
             return result;
@@ -351,6 +354,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     // Dispose
                     dataReader.Dispose();
                 }
+                dataAdapter.CloseConnection();
             }
 
             return result;
@@ -430,6 +434,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     // Dispose
                     dataReader.Dispose();
                 }
+                dataAdapter.CloseConnection();
             }
 
             return result;
@@ -484,6 +489,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     // Dispose
                     dataReader.Dispose();
                 }
+                dataAdapter.CloseConnection();
             }
 
             return result;
@@ -626,6 +632,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     // Dispose
                     dataReader.Dispose();
                 }
+                dataAdapter.CloseConnection();
             }
 
             return loadProfileReadings;
@@ -701,6 +708,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     // Dispose
                     dataReader.Dispose();
                 }
+                dataAdapter.CloseConnection();
             }
 
             return loadProfileReadings;
@@ -778,6 +786,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     // Dispose
                     dataReader.Dispose();
                 }
+                dataAdapter.CloseConnection();
             }
 
             return loadProfileReadings;
@@ -834,6 +843,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     // Dispose
                     dataReader.Dispose();
                 }
+                dataAdapter.CloseConnection();
             }
 
             return result;
@@ -922,6 +932,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     // Dispose
                     dataReader.Dispose();
                 }
+                dataAdapter.CloseConnection();
             }
 
             return result;
@@ -1004,6 +1015,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     // Dispose
                     dataReader.Dispose();
                 }
+                dataAdapter.CloseConnection();
             }
 
             return result;
@@ -1080,6 +1092,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     // Dispose
                     dataReader.Dispose();
                 }
+                dataAdapter.CloseConnection();
             }
 
             return lastRead;
@@ -1236,6 +1249,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                     // Dispose
                     dataReader.Dispose();
                 }
+                dataAdapter.CloseConnection();
             }
 
             return result;

@@ -45,7 +45,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
 					return result;
 				}
 				step = 3;
-				foreach (var item in items.Where (d => d.ChangeTracker.State != ObjectState.Modified)) {
+				foreach (var item in items.Where (d => d.ChangeTracker.State == ObjectState.Modified)) {
 					result = base.Modify (item);
 					if (!result) {
 						return result;
@@ -103,13 +103,19 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
 							}
 						}
 						if (listSocketDeviceToAdd.Count > 0) {
-							socketDeviceRepo.AddItems (listSocketDeviceToAdd.Distinct ());
+							result = socketDeviceRepo.AddItems (listSocketDeviceToAdd.Distinct ());
+							if (!result) {
+								return result;
+							}
 						}
 					} else {
 						// With nothing stored for these devices or sockets, every gathered
 						// assignment is added, apart from duplicates as judged by SocketDevices
 						// equality.
-						socketDeviceRepo.AddItems (socketDevices.Distinct ());
+						result = socketDeviceRepo.AddItems (socketDevices.Distinct ());
+						if (!result) {
+							return result;
+						}
 					}
 					TraceManager.TraceInfo (string.Format ("Socket Devices added succesfully. Time ellapsed {0}s.", (DateTime.Now - oldDate).TotalSeconds), "");
 				}

@@ -236,6 +236,8 @@ namespace Meldelia.SynoVan.Winforms.Core.Helpers
 		/// </summary>
 		void GroupByThisColumn(object sender, EventArgs e)
 		{
+			if (this.columnClik == null)
+				return;
 			gridView.SortInfo.ClearAndAddRange(new[] { new DevExpress.XtraGrid.Columns.GridColumnSortInfo(this.columnClik, ColumnSortOrder.Ascending) }, 1);
 		}
 
@@ -245,11 +247,15 @@ namespace Meldelia.SynoVan.Winforms.Core.Helpers
 		/// </summary>
 		void SortDescending(object sender, EventArgs e)
 		{
+			if (this.columnClik == null)
+				return;
 			gridView.SortInfo.ClearAndAddRange(new[] { new DevExpress.XtraGrid.Columns.GridColumnSortInfo(this.columnClik, DevExpress.Data.ColumnSortOrder.Descending) });
 		}
 
 		void SortAscending(object sender, EventArgs e)
 		{
+			if (this.columnClik == null)
+				return;
 			gridView.SortInfo.ClearAndAddRange(new[] { new DevExpress.XtraGrid.Columns.GridColumnSortInfo(this.columnClik, DevExpress.Data.ColumnSortOrder.Ascending) });
 		}
 		#endregion

@@ -31,7 +31,7 @@ namespace Meldelia.SynoVan.Winforms.Core.Helpers
                 gv.OptionsSelection.MultiSelect = true;
                 // Counts rows per group, shown as "(1,234)" for 1234; it reads the first column,
                 // so each view needs at least one column.
-                var gridGroupSummaryItem = new GridGroupSummaryItem { SummaryType = SummaryItemType.Count, FieldName = gv.Columns[0].Name, DisplayFormat = "({0:n0})" };
+                var gridGroupSummaryItem = new GridGroupSummaryItem { SummaryType = SummaryItemType.Count, FieldName = gv.Columns[0].FieldName, DisplayFormat = "({0:n0})" };
                 gv.GroupSummary.Add(gridGroupSummaryItem);
                 // Not stored, because the menu keeps itself alive through the view's event
                 // subscription.

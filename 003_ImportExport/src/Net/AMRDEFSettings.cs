@@ -165,6 +165,8 @@ namespace ImportExport.Net
                 if (fbd.ShowDialog() != System.Windows.Forms.DialogResult.Cancel)
                 {
                     folderList.Add(fbd.SelectedPath);
+                    lbFolders.DataSource = null;
+                    lbFolders.DataSource = folderList;
                 }
             }
         }
@@ -191,6 +193,8 @@ namespace ImportExport.Net
                     // removed one occurrence per selected item.
                     folderList.Remove(selectedItem as string);
                 }
+                lbFolders.DataSource = null;
+                lbFolders.DataSource = folderList;
             }
         }
 
@@ -322,6 +326,8 @@ namespace ImportExport.Net
                 if (fbd.ShowDialog() != System.Windows.Forms.DialogResult.Cancel)
                 {
                     folderList.Add(fbd.SelectedPath);
+                    lbRemoteFolders.DataSource = null;
+                    lbRemoteFolders.DataSource = folderList;
                 }
             }
         }
@@ -337,6 +343,8 @@ namespace ImportExport.Net
                     {
                         folderList.Remove(selectedItem as string);
                     }
+                    lbRemoteFolders.DataSource = null;
+                    lbRemoteFolders.DataSource = folderList;
                 }
             }
             catch { }

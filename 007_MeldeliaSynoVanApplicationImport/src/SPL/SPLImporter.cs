@@ -422,7 +422,7 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SPL
                         DstFlag = false,
                         ReadingDetailId = readingDetailId,
                         TimeId = (short)(readingInterval.Hour * 60 + readingInterval.Minute),
-                        UTCDateTime = readingInterval.AddHours(actualDevice.TimeOffset)
+                        UTCDateTime = readingInterval.AddHours(-actualDevice.TimeOffset)
                     };
 
                     if (readingInterval.Hour < 6 || readingInterval.Hour >= 18)

@@ -837,6 +837,10 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC
 
         public void Dispose()
         {
+            if (importThread != null && importThread.IsAlive)
+            {
+                importThread.Join();
+            }
             // Dispose clears the progress object. A later GetProgress or UpdateProcess creates a
             // new default progress with a new ProcessId.
             progress = null;

@@ -62,6 +62,10 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SPL
 
         public void Dispose()
         {
+            if (importThread != null && importThread.IsAlive)
+            {
+                importThread.Join();
+            }
             // The file and input references are only dropped here, not closed or disposed.
             if (sheet != null)
             {

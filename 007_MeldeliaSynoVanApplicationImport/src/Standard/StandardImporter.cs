@@ -554,7 +554,11 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Standard
         /// </summary>
         public void Dispose()
         {
-            // The worker thread is not stopped; after this, GetResult returns null.
+            // The worker thread is waited for, not stopped; after this, GetResult returns null.
+            if (importThread != null && importThread.IsAlive)
+            {
+                importThread.Join();
+            }
             importResult = null;
             importThread = null;
             if (traceManager != null)

@@ -380,12 +380,12 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
                 }
             }
 
-            // Only the whole hours of the zone's base offset are added, and daylight saving rules
-            // of the zone are not consulted. A zone of +05:30 moves the reading by 5 hours, and
-            // -03:30 moves it by -3. The UTC fields stay untouched, so this method can run again
+            // The zone's whole base offset is added, minutes included, and daylight saving rules
+            // of the zone are not consulted. A zone of +05:30 moves the reading by 5:30, and
+            // -03:30 moves it by -3:30. The UTC fields stay untouched, so this method can run again
             // on the same reading and give the same result.
-            newReading.ReadingDate = newReading.UTCDate.AddHours(meterTimeZone.BaseUtcOffset.Hours);
-            newReading.ReadingEndDate = newReading.UTCEndDate.AddHours(meterTimeZone.BaseUtcOffset.Hours);
+            newReading.ReadingDate = newReading.UTCDate.AddMinutes(meterTimeZone.BaseUtcOffset.TotalMinutes);
+            newReading.ReadingEndDate = newReading.UTCEndDate.AddMinutes(meterTimeZone.BaseUtcOffset.TotalMinutes);
             // DstApplied is set only by the interval mapper, from the reading's quality flags. It
             // adds a flat hour on top of the base offset to both the start and end dates.
             if (newReading.DstApplied)
@@ -1760,9 +1760,9 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
                 return (TimeZone.CurrentTimeZone.ToLocalTime(utcTime));
             }
 
-            // Only whole hours of the base offset are applied, with no daylight adjustment. A UTC
-            // time of 12:00 in a -06:00 zone becomes 06:00.
-            return utcTime.AddHours(meterTimeZone2.BaseUtcOffset.Hours);
+            // The whole base offset, minutes included, is applied, with no daylight adjustment. A
+            // UTC time of 12:00 in a -06:00 zone becomes 06:00.
+            return utcTime.AddMinutes(meterTimeZone2.BaseUtcOffset.TotalMinutes);
         }
     }
 }

@@ -614,9 +614,9 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.CSV
                 newReading.ReadingDate = readingDate;
                 error = 2;
                 TimeZoneInfo deviceTz = GetDeviceTimeZone(this.currentDeviceTimeZone);
-                // Only the whole-hour base offset is applied. Daylight saving and offset minutes
-                // are not considered. With -06:00, a 10:00 reading gets a UTC date of 16:00.
-                newReading.UTCDate = newReading.ReadingDate.AddHours(-deviceTz.BaseUtcOffset.Hours);
+                // The whole base offset, minutes included, is applied; daylight saving is not
+                // considered. With -06:00, a 10:00 reading gets a UTC date of 16:00.
+                newReading.UTCDate = newReading.ReadingDate.AddMinutes(-deviceTz.BaseUtcOffset.TotalMinutes);
 
                 string data = string.Empty;
                 string dato = string.Empty;

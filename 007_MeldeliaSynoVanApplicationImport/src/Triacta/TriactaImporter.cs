@@ -543,9 +543,9 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Triacta
                     // assignment must stay first.
                     readingDTO.UTCDate = readingDTO.ReadingDate;
 
-                    // Only the whole-hour part of the base offset is added, so a zone at UTC+05:30
-                    // shifts readings by 5 hours, and daylight saving is not applied.
-                    readingDTO.ReadingDate = readingDTO.ReadingDate.AddHours(deviceTimeZone.BaseUtcOffset.Hours);
+                    // The whole base offset is added, minutes included, so a zone at UTC+05:30
+                    // shifts readings by 5:30; daylight saving is not applied.
+                    readingDTO.ReadingDate = readingDTO.ReadingDate.AddMinutes(deviceTimeZone.BaseUtcOffset.TotalMinutes);
 
                     readingDTOList.Add(readingDTO);
                 }

@@ -60,7 +60,7 @@ namespace Data.Tests
         [Theory]
         [InlineData("prime", true)]
         [InlineData("wrong", false)]
-        public void J2_connection_saved_in_the_registry_is_read_back_and_opens_only_with_its_password(string password, bool opens)
+        public void Connection_saved_in_the_registry_is_read_back_and_opens_only_with_its_password(string password, bool opens)
         {
             string expected = "127.0.0.1:3307/PRIME|PRIME|prime|" + password + "|Oracle";
             Connect(password);

@@ -186,7 +186,7 @@ namespace Export.Tests
         // ---- tests ----
 
         [Fact]
-        public void J21_the_service_exports_a_due_CMEP_schedule_to_a_dat_file_and_records_the_export()
+        public void The_service_exports_a_due_CMEP_schedule_to_a_dat_file_and_records_the_export()
         {
             CmepSettings("TRADITIONAL_FORMAT");
             Device device = AddDevice("-1", "kWh total", "kWh", "kvarh");
@@ -276,7 +276,7 @@ namespace Export.Tests
         }
 
         [Fact]
-        public void J22_CCEE_writes_a_coleta_file_per_device_with_the_energies_of_each_interval()
+        public void CCEE_writes_a_coleta_file_per_device_with_the_energies_of_each_interval()
         {
             Device device = AddDevice("-1", "kWh total", "kWh", "kWh", "kvarh", "kvarh");
             for (int channel = 1; channel <= 4; channel++)
@@ -292,7 +292,7 @@ namespace Export.Tests
         }
 
         [Fact]
-        public void J23_PQDIF_writes_a_pqd_file_per_waveform_event_and_channel()
+        public void PQDIF_writes_a_pqd_file_per_waveform_event_and_channel()
         {
             Device device = AddDevice("-1", "kWh total");
             var events = IoCFactory.Resolve<IEventsService>();
@@ -321,7 +321,7 @@ namespace Export.Tests
         }
 
         [Fact]
-        public void J24_IEE_writes_the_load_profile_in_runs_of_consecutive_intervals_and_the_registers()
+        public void IEE_writes_the_load_profile_in_runs_of_consecutive_intervals_and_the_registers()
         {
             SetSystemSetting("READINGS_TYPE_TO_EXPORT", "Both");
             Device device = AddDevice("-1", "kWh total", "kWh");

@@ -87,7 +87,7 @@ namespace Export.Tests
         [Theory]
         [InlineData("R1", true)]
         [InlineData(null, false)]
-        public void J25_a_MainFrame_schedule_exports_its_socket_as_an_MV90_customer_set(string rateCode, bool exported)
+        public void A_MainFrame_schedule_exports_its_socket_as_an_MV90_customer_set(string rateCode, bool exported)
         {
             var settingsService = IoCFactory.Resolve<ISystemSettingsService>();
             List<SystemSetting> settings = settingsService.GetSystemSettings();

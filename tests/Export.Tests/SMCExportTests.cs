@@ -74,7 +74,7 @@ namespace Export.Tests
         }
 
         [Fact]
-        public void J26_SMC_export_writes_the_export_items_back_as_fixed_length_records_of_the_import()
+        public void SMC_export_writes_the_export_items_back_as_fixed_length_records_of_the_import()
         {
             // As SMCImporter keeps them: SMCObjects read from the file become export items with the anomaly its checks found.
             var items = new[] { "1", "2" }.Select(n => (SMCExportItem)new SMCObject { NCUENTA = "1" + n + "0070001", NSE = tag + n, NOMBRE = "Cliente " + n, TAR = "001", CONTAD = "4711" + n, GRUPO = "007" }).ToList();
@@ -98,7 +98,7 @@ namespace Export.Tests
         [Theory]
         [InlineData("r_", "Operación: Reconexión del servicio")]
         [InlineData("", "Operación: Suspenciòn o verificación de suspensión del servicio")]
-        public void J26_SMCCD_export_answers_each_order_with_its_result_and_the_totals(string reconnection, string operation)
+        public void SMCCD_export_answers_each_order_with_its_result_and_the_totals(string reconnection, string operation)
         {
             int before = IoCFactory.Resolve<ISMCCDExportItemService>().GetSMCCDExportItems().Count;
             IoCFactory.Resolve<ISMCCDExportItemService>().AddSMCCDExportItems(new List<SMCCDExportItem> {

@@ -69,7 +69,7 @@ namespace Import.Tests
         }
 
         [Fact]
-        public void J17_AMRDEF_meters_with_socket_registers_load_profile_and_events_are_saved_and_meters_not_read_are_logged()
+        public void AMRDEF_meters_with_socket_registers_load_profile_and_events_are_saved_and_meters_not_read_are_logged()
         {
             string intervals = "<IntervalData><IntervalSpec UOM=\"kWh\" Direction=\"Delivered\" Multiplier=\"1\" Channel=\"1\" Interval=\"15\" />" +
                 string.Join("", new[] { "00:15", "00:30", "00:45", "01:00" }.Select((t, i) => string.Format("<Reading RawReading=\"{0}.5\" TimeStamp=\"{1} {2}:00\" />", i + 1, Day, t))) + "</IntervalData>";
@@ -103,7 +103,7 @@ namespace Import.Tests
         }
 
         [Fact]
-        public void J17_AMRDEF_socket_holding_two_meters_is_dropped_with_a_log_per_meter_while_the_meters_are_saved()
+        public void AMRDEF_socket_holding_two_meters_is_dropped_with_a_log_per_meter_while_the_meters_are_saved()
         {
             Assert.Equal("Success", Drop(tag + ".xml", Document(Readings(tag + "A", tag + "S", Consumption(1)), Readings(tag + "B", tag + "S", Consumption(2)))));
 
@@ -115,13 +115,13 @@ namespace Import.Tests
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
-        public void J16_J17_file_that_is_not_well_formed_goes_to_UnSuccess(bool amiFolder)
+        public void File_that_is_not_well_formed_goes_to_UnSuccess(bool amiFolder)
         {
             Assert.Equal("UnSuccess", amiFolder ? DropAmi("<PRIMEDEF><MeterReadings>") : Drop(tag + ".xml", "<AMRDEF><MeterReadings>"));
         }
 
         [Fact]
-        public void J16_CMSCRF_file_of_the_AMI_folder_saves_its_meter_with_its_registers()
+        public void CMSCRF_file_of_the_AMI_folder_saves_its_meter_with_its_registers()
         {
             string document = string.Format("<PRIMEDEF><MeterReadings CollectionTime=\"{0} 13:00:00\">{1}<PSRegisterReading VariableName=\"kWh Total\" UOM=\"kWh\">" +
                 "<PSReading Value=\"42\" TimeStamp=\"{0} 12:00:00\" /></PSRegisterReading></MeterReadings></PRIMEDEF>", Day, Meter(ami, tag + "S"));

@@ -28,7 +28,7 @@ namespace Import.Tests
         }
 
         [Fact]
-        public void J14_IEE_document_readings_land_in_the_load_profile_of_the_device()
+        public void IEE_document_readings_land_in_the_load_profile_of_the_device()
         {
             // Two channels of one meter, one variable without a KVA number (as the Standard import writes them).
             ImportedRows.AddDevice(tag, "(GMT+01:00) Amsterdam", new DeviceVariable { VarType = "M", IdVar = "kWh del", Channel = 1, Ke = 1, KvaNumber = 0 },
@@ -45,7 +45,7 @@ namespace Import.Tests
         }
 
         [Fact]
-        public void J14_IEE_file_that_is_not_well_formed_goes_to_UnSuccess()
+        public void IEE_file_that_is_not_well_formed_goes_to_UnSuccess()
         {
             Assert.Equal("UnSuccess", Drop(tag + ".xml", "<MeterReadingDocument><Channels>"));
         }

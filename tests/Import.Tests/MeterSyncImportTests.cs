@@ -30,7 +30,7 @@ namespace Import.Tests
         }
 
         [Fact]
-        public void J15_MeterSync_activates_a_new_device_in_its_socket_then_deactivates_it()
+        public void MeterSync_activates_a_new_device_in_its_socket_then_deactivates_it()
         {
             Assert.Equal("Success", Drop(tag + "1.csv", Line("I", DateTime.Today.AddDays(-10))));
 
@@ -48,7 +48,7 @@ namespace Import.Tests
         }
 
         [Fact]
-        public void J15_MeterSync_deactivating_an_unknown_device_goes_to_UnSuccess_with_its_log()
+        public void MeterSync_deactivating_an_unknown_device_goes_to_UnSuccess_with_its_log()
         {
             Assert.Equal("UnSuccess", Drop(tag + ".csv", Line("O", DateTime.Today)));
 

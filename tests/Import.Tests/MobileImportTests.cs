@@ -59,7 +59,7 @@ namespace Import.Tests
         }
 
         [Fact]
-        public void J20_Mobile_devices_are_saved_but_those_of_an_unsupported_type()
+        public void Mobile_devices_are_saved_but_those_of_an_unsupported_type()
         {
             Assert.Equal("Success", Drop(string.Format("<Devices><Device Id=\"{0}A\" Type=\"A3\" Serial=\"S1\" Description=\"Kitchen\" Client=\"{0}C\" />" +
                 "<Device Id=\"{0}B\" Type=\"EMRX6D_G3PLCMETER\" Serial=\"S2\" Description=\"Garage\" Client=\"{0}C\" /></Devices>", tag)));
@@ -69,7 +69,7 @@ namespace Import.Tests
         }
 
         [Fact]
-        public void J20_Mobile_file_that_is_not_well_formed_goes_to_Unsuccess()
+        public void Mobile_file_that_is_not_well_formed_goes_to_Unsuccess()
         {
             Assert.Equal("UnSuccess", Drop("<Devices><Device"));
         }

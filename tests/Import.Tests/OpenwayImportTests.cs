@@ -62,7 +62,7 @@ namespace Import.Tests
         }
 
         [Fact]
-        public void J19_Openway_endpoint_is_saved_with_its_socket_register_and_load_profile()
+        public void Openway_endpoint_is_saved_with_its_socket_register_and_load_profile()
         {
             string intervals = string.Join("", Enumerable.Range(1, 4).Select(i => string.Format("<d:IntervalValue><d:ChannelValue>{0}.5</d:ChannelValue></d:IntervalValue>", i)));
             string document = string.Format("<DataArrived xmlns:d=\"http://www.itron.com/ami/2008/10/data\"><d:ReadData><d:Identifier>{0}</d:Identifier>" +
@@ -82,7 +82,7 @@ namespace Import.Tests
         }
 
         [Fact]
-        public void J19_Openway_file_that_is_not_well_formed_goes_to_UnSuccess()
+        public void Openway_file_that_is_not_well_formed_goes_to_UnSuccess()
         {
             Assert.Equal("UnSuccess", Drop("<DataArrived><ReadData>"));
         }

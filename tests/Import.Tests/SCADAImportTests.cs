@@ -33,7 +33,7 @@ namespace Import.Tests
         [Theory]
         [InlineData(15)]
         [InlineData(60)]
-        public void J18_SCADA_intervals_land_in_the_load_profile_of_both_channels(int minutes)
+        public void SCADA_intervals_land_in_the_load_profile_of_both_channels(int minutes)
         {
             ImportedRows.AddDevice(tag, "(GMT) Greenwich Mean Time",
                 new DeviceVariable { VarType = "M", IdVar = "kWhD", Channel = 1, Ke = 1, KvaNumber = 0 },
@@ -47,7 +47,7 @@ namespace Import.Tests
         }
 
         [Fact]
-        public void J18_SCADA_file_of_a_device_not_in_the_database_goes_to_UnSuccess_with_its_log()
+        public void SCADA_file_of_a_device_not_in_the_database_goes_to_UnSuccess_with_its_log()
         {
             Assert.Equal("UnSuccess", Drop(File(tag)));
 

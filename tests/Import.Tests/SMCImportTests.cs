@@ -106,7 +106,7 @@ namespace Import.Tests
         static byte[] Lines(params string[] lines) { return Encoding.UTF8.GetBytes(string.Join("\r\n", lines) + "\r\n"); }
 
         [Fact]
-        public void J9_a_DataExchange_file_schedules_the_call_of_a_known_account_and_queues_every_record_for_the_pivot_export()
+        public void A_DataExchange_file_schedules_the_call_of_a_known_account_and_queues_every_record_for_the_pivot_export()
         {
             AddDevice(id);
             AddSocket(id.Substring(4) + "S", id, id);
@@ -166,7 +166,7 @@ namespace Import.Tests
         [Theory]
         [InlineData("", "Orden de Suspension", "Open")]
         [InlineData("r_", "Orden de Reconexion", "Close")]
-        public void J10_a_cut_or_reconnect_order_writes_the_relay_command_schedules_the_relay_call_and_queues_the_orders(string prefix, string operation, string action)
+        public void A_cut_or_reconnect_order_writes_the_relay_command_schedules_the_relay_call_and_queues_the_orders(string prefix, string operation, string action)
         {
             AddCutMeter();
             string name = OrderName(prefix);
@@ -227,7 +227,7 @@ namespace Import.Tests
         }
 
         [Fact]
-        public void J11_a_socket_device_sheet_creates_the_socket_with_its_device_open_in_it()
+        public void A_socket_device_sheet_creates_the_socket_with_its_device_open_in_it()
         {
             AddDevice(id);
             string socket = id.Substring(4) + "1";

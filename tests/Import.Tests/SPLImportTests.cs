@@ -85,7 +85,7 @@ namespace Import.Tests
         }
 
         [Fact]
-        public void J12_a_consumption_sheet_becomes_night_load_profile_a_new_last_read_and_the_meter_log()
+        public void A_consumption_sheet_becomes_night_load_profile_a_new_last_read_and_the_meter_log()
         {
             AddMeter(null, 1);
             Assert.Equal("Success", Drop(Name(), Book(Header, new object[] { id, 1, Day, Day.AddDays(2), 96 })));

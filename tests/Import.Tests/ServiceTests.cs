@@ -23,7 +23,7 @@ namespace Import.Tests
         const string ServiceKey = @"SOFTWARE\Meldelia\Synovan";
 
         [Fact]
-        public void J6_mono_service_starts_the_Importer_serves_UnpackerService_on_998_and_stops_it_on_SIGTERM()
+        public void Mono_service_starts_the_Importer_serves_UnpackerService_on_998_and_stops_it_on_SIGTERM()
         {
             string folder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
             string lockFile = Path.Combine(Path.GetTempPath(), "MobileImportService-" + Guid.NewGuid().ToString("N") + ".lock");

@@ -62,7 +62,7 @@ namespace Import.Tests
         }
 
         [Fact]
-        public void J8_load_profile_register_and_event_files_reach_the_database_and_the_Success_folder()
+        public void Load_profile_register_and_event_files_reach_the_database_and_the_Success_folder()
         {
             AddDevice();
             Assert.Equal("Success", Drop("X" + id + ".tmm", Tmm(id, Day.AddHours(10), 1.5, 2.5, 3.5, 4.5)));
@@ -81,7 +81,7 @@ namespace Import.Tests
         }
 
         [Fact]
-        public void J7_service_Stop_pauses_the_Importer_Start_resumes_it_and_CurrentItems_reports_the_file_in_progress()
+        public void Service_Stop_pauses_the_Importer_Start_resumes_it_and_CurrentItems_reports_the_file_in_progress()
         {
             AddDevice();
             var service = new ImportServiceInterface();

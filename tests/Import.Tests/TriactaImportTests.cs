@@ -53,7 +53,7 @@ namespace Import.Tests
         }
 
         [Fact]
-        public void J13_a_settings_file_creates_the_meters_in_their_sockets_and_a_data_file_brings_their_readings()
+        public void A_settings_file_creates_the_meters_in_their_sockets_and_a_data_file_brings_their_readings()
         {
             Assert.Equal("Success", Drop(id + ".xml", Settings("POWERHAWK_6320_SETTINGS", "2P-20")));
             Assert.Equal(new[] { id + "|" + id, id + "A|" + id, id + "B|" + id }, Db.Column("SELECT CONCAT(CONCAT(NOINS, '|'), MASTER) FROM TOPOLOGY WHERE NOINS LIKE @p0 AND IDCLIENT = 'Triacta' ORDER BY NOINS", id + "%"));

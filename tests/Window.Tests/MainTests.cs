@@ -14,7 +14,7 @@ namespace Window.Tests
     public class MainTests
     {
         [Fact]
-        public void J1_the_program_logs_admin_in_and_its_main_window_opens_each_screen()
+        public void The_program_logs_admin_in_and_its_main_window_opens_each_screen()
         {
             string path = PSCache.ApplicationPath, trace = PSCache.TraceFileName;
             var opened = new List<string>();
@@ -50,7 +50,7 @@ namespace Window.Tests
         }
 
         [Fact]
-        public void J7_the_main_window_pauses_and_resumes_the_imports_of_the_service()
+        public void The_main_window_pauses_and_resumes_the_imports_of_the_service()
         {
             using (var main = new Main())
             {

@@ -58,7 +58,7 @@ namespace Window.Tests
         [InlineData(2, ExportType.PQDIF)]
         [InlineData(3, ExportType.IEE)]
         [InlineData(4, ExportType.MainFrame)]
-        public void J5_a_schedule_of_each_type_is_saved_with_the_devices_picked_on_the_second_page_of_a_search(int index, ExportType type)
+        public void A_schedule_of_each_type_is_saved_with_the_devices_picked_on_the_second_page_of_a_search(int index, ExportType type)
         {
             using (var add = new AddExportScheduleFrm())
             {
@@ -92,7 +92,7 @@ namespace Window.Tests
         }
 
         [Fact]
-        public void J4_the_export_schedules_screen_adds_edits_runs_stops_removes_a_schedule_and_moves_the_CMEP_files()
+        public void The_export_schedules_screen_adds_edits_runs_stops_removes_a_schedule_and_moves_the_CMEP_files()
         {
             string remote = Directory.CreateDirectory(Path.Combine(fixture.Folder, "RemoteCMEP")).FullName;
             ImportSettings.CMEPExportFolder = Path.Combine(fixture.Folder, "CMEP");

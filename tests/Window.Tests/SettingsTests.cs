@@ -97,7 +97,7 @@ namespace Window.Tests
         [InlineData("nodeMainFrame", null)]
         [InlineData("Standard", "chkStoreFiles")]
         [InlineData("Openway", null)]
-        public void J3_each_settings_form_saves_its_folders_and_settings_and_loads_them_again(string node, string check)
+        public void Each_settings_form_saves_its_folders_and_settings_and_loads_them_again(string node, string check)
         {
             Form form = Open(node);
             string folder = Path.Combine(fixture.Folder, node);
@@ -118,7 +118,7 @@ namespace Window.Tests
         [InlineData("nodeAMRDEF", "You must add at least one remote folder")]
         [InlineData("NodeMeterSync", "You must add at least one remote folder")]
         [InlineData("nodeCMEP", "You must select a remote folder")]
-        public void J3_remote_settings_are_refused_without_a_remote_folder_and_saved_with_one(string node, string refusal)
+        public void Remote_settings_are_refused_without_a_remote_folder_and_saved_with_one(string node, string refusal)
         {
             Form form = Open(node);
             string shown = Shown(form, null);
@@ -151,7 +151,7 @@ namespace Window.Tests
         [Theory]
         [InlineData("")]
         [InlineData("Missing")]
-        public void J3_the_mainframe_export_refuses_an_empty_or_missing_folder(string name)
+        public void The_mainframe_export_refuses_an_empty_or_missing_folder(string name)
         {
             Form form = Open("nodeMainFrame");
             TextBox folder = Ui.Find<TextBox>(form, "tbExportFolder");

@@ -805,7 +805,7 @@ namespace Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Resources
         public static string Caption_Suffix { get { return GetNodeValue("Caption_Suffix", "Suffix"); } }
         public static string Caption_TransmissionType { get { return GetNodeValue("Caption_TransmissionType", "Transmission type"); } }
 
-        #region Ticket:1230
+        #region File import messages
         public static string Message_ImportingEventsFile { get { return GetNodeValue("Message_ImportingEventsFile", "Importing Events file"); } }
         public static string Message_ImportingRegistersFile { get { return GetNodeValue("Message_ImportingRegistersFile", "Importing Registers file"); } }
         public static string Message_ImportingMassMemoryFile { get { return GetNodeValue("Message_ImportingMassMemoryFile", "Importing Mass Memmory file"); } }
@@ -902,7 +902,7 @@ namespace Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Resources
         public static string Message_BulkEnd { get { return GetNodeValue("Message_BulkEnd", "Bulk End"); } }
         public static string Message_BulkInsertLastReads { get { return GetNodeValue("Message_BulkInsertLastReads", "Bulk Insert for last reads. {0} items."); } }
         public static string Message_BulkInsertLastReadsDone { get { return GetNodeValue("Message_BulkInsertLastReadsDone", "Bulk Insert done for last reads. Time Ellapsed {0}s."); } }
-        #endregion Ticket:1230
+        #endregion File import messages
 
         #region Tooltips
         public static string Message_AlarmStateDetails { get { return GetNodeValue("Message_AlarmStateDetails", "Create, Edit or Delete custom Alarm States in the PrimeGuard application."); } }
@@ -1067,7 +1067,7 @@ namespace Meldelia.SynoVan.Infrastructure.CrossCutting.Globalization.Resources
         public static string Message_CRDataSourceException { get { return GetNodeValue("Message_CRDataSourceException", "An error has occurred while connecting to the database."); } }
         #endregion
 
-        #region Ticket:1210
+        #region Import validation messages
         public static string Message_ErrorBeforeLastRead { get { return GetNodeValue("Message_ErrorBeforeLastRead", "The date of the data to be imported, is oldest of {0} days, with respect to LastRead"); } }
         public static string Message_ErrorAfterLastRead { get { return GetNodeValue("Message_ErrorAfterLastRead", "The date of the data to be imported, up to {0} days, with respect to LastRead"); } }
         public static string Message_ErrorAfterWorkstationDate { get { return GetNodeValue("Message_ErrorAfterWorkstationDate", "The date of the data to be imported, up to {0} days, with respect to WorkStation date"); } }

@@ -30,7 +30,7 @@ using CoreSettings = Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Settings.
 namespace Export.Tests
 {
     /// <summary>
-    /// J21-J24: devices, readings and schedules stored through the code's services in the private MariaDB
+    /// Devices, readings and schedules stored through the code's services in the private MariaDB
     /// (scripts/mariadb.sh start), exported by the exporters of 007 into folders of the test's own. Rows carry
     /// the test's tag and are deleted afterwards.
     /// </summary>

@@ -21,7 +21,7 @@ using Xunit;
 namespace Export.Tests
 {
     /// <summary>
-    /// J25: a client, a device with a metered channel in a socket, its load profile and a MainFrame schedule stored
+    /// A client, a device with a metered channel in a socket, its load profile and a MainFrame schedule stored
     /// through the code's services, exported by MainFrameExporter and read back with the code's own MV90 parser.
     /// Rows carry the test's tag and are deleted afterwards; the MAINFRAME_ settings get their old values back.
     /// </summary>

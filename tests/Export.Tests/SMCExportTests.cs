@@ -23,7 +23,7 @@ using CoreSettings = Meldelia.SynoVan.Infrastructure.CrossCutting.Core.Settings.
 namespace Export.Tests
 {
     /// <summary>
-    /// J26: SMC and SMCCD export items and their one-time schedules stored through the code's services as the SMC and
+    /// SMC and SMCCD export items and their one-time schedules stored through the code's services as the SMC and
     /// CDSMC imports store them, exported into SMCExportFolder. Items carry the test's tag and are deleted afterwards.
     /// </summary>
     public class SMCExportTests : IDisposable

@@ -10,7 +10,7 @@ using Xunit;
 namespace Import.Tests
 {
     /// <summary>
-    /// J16 and J17: AMRDEF export documents read by AMRDEFImporter (root AMRDEF, AMRDEF folder) and by its
+    /// AMRDEF export documents read by AMRDEFImporter (root AMRDEF, AMRDEF folder) and by its
     /// CMSCRFImporter form (root PRIMEDEF, AMI folder, "X&lt;id&gt; [stamp].xml" names), saved by ImportedDataSaver.
     /// </summary>
     [Collection("Importer")]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Import.Tests
 {
-    /// <summary>J14: an IEE interval document read by IEEImporter and saved into the load profile of a known device.</summary>
+    /// <summary>An IEE interval document read by IEEImporter and saved into the load profile of a known device.</summary>
     [Collection("Importer")]
     public class IEEImportTests : IDisposable
     {

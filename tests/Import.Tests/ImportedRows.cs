@@ -11,7 +11,7 @@ using Meldelia.SynoVan.Infrastructure.Data.Core.Custom;
 namespace Import.Tests
 {
     /// <summary>
-    /// What the J14-J20 tests share: devices set up through the project's own device service, rows
+    /// What the import tests share: devices set up through the project's own device service, rows
     /// counted and removed by a tag that starts every id of a test, and a file dropped into an
     /// import folder and waited for in the week folder of Success or UnSuccess.
     /// </summary>

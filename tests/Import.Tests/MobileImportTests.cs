@@ -7,7 +7,7 @@ using Xunit;
 namespace Import.Tests
 {
     /// <summary>
-    /// J20: a mobile export (Devices/Device) in the folder named by HKLM SOFTWARE\Synovan\Path + \Import, read by
+    /// A mobile export (Devices/Device) in the folder named by HKLM SOFTWARE\Synovan\Path + \Import, read by
     /// MobileImporter through its style sheet Mobile\MappingMapToIEDTOs.xslt and saved by ImportedDataSaver. The
     /// Importer starts MobileFolderChecker only when that key exists, so the test sets it and restarts the Importer.
     /// </summary>

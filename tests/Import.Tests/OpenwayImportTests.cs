@@ -9,7 +9,7 @@ using Xunit;
 namespace Import.Tests
 {
     /// <summary>
-    /// J19: an Openway data file (ReadData elements of the Itron data namespace) read by OpenwayImporter and saved by
+    /// An Openway data file (ReadData elements of the Itron data namespace) read by OpenwayImporter and saved by
     /// ImportedDataSaver: the endpoint becomes a device in its own socket, with its registers and load profile.
     /// </summary>
     [Collection("Importer")]

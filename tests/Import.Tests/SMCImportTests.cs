@@ -18,7 +18,7 @@ using Xunit;
 namespace Import.Tests
 {
     /// <summary>
-    /// J9-J11: the files of the DataExchange folder (one SMC checker, three importers by extension) dropped
+    /// The files of the DataExchange folder (one SMC checker, three importers by extension) dropped
     /// into the running Importer: .dat billing records, .txt cut/reconnect orders, .xls socket-device sheets.
     /// Meter ids are "0000" + the number in the file, so every id of a test starts with its numeric tag.
     /// </summary>
@@ -83,7 +83,7 @@ namespace Import.Tests
             return File.ReadAllText(Path.Combine(importer.Folder("DataExchange"), "Export", Path.GetFileNameWithoutExtension(name) + suffix));
         }
 
-        // ---- J9: DataExchange .dat ----
+        // ---- DataExchange .dat ----
 
         /// <summary>dmkd_ + regional 1000 + cycle 01 + groups 001-399 + _ + month 01 + year (from the tag) + _ + a counter: 27 characters.</summary>
         string DatName(string regional = "1000")
@@ -138,7 +138,7 @@ namespace Import.Tests
             Assert.Equal(0, Db.Count("SELECT COUNT(*) FROM EXPORT_SCHEDULE WHERE FILE_NAME = @p0", "leido" + name.Substring(4)));
         }
 
-        // ---- J10: cut/reconnect orders .txt ----
+        // ---- cut/reconnect orders .txt ----
 
         /// <summary>One order as CDSchema.xml lays it out: 26 fields, each ended by '|'.</summary>
         static string Order(string contractor, string service, string number, string operation)
@@ -197,7 +197,7 @@ namespace Import.Tests
             Assert.False(File.Exists(Path.Combine(importer.Folder("Standard"), "R" + id + ".lst")));
         }
 
-        // ---- J11: socket-device sheet .xls ----
+        // ---- socket-device sheet .xls ----
 
         /// <summary>An .xls (HSSF) sheet: a header of 15 titles, then per row NOINS, brand, model, NSE, description and account in columns 0, 1, 3, 6, 9, 10.</summary>
         static byte[] Sheet(int headerCells, params object[][] rows)

@@ -10,7 +10,7 @@ using Xunit;
 namespace Import.Tests
 {
     /// <summary>
-    /// J12: SPL consumption sheets (SPL_MMddyyyy.xls) dropped into the SPL folder; SPLImporter spreads each
+    /// SPL consumption sheets (SPL_MMddyyyy.xls) dropped into the SPL folder; SPLImporter spreads each
     /// consumption over the nights of its days as load profile, moves the last read and logs each meter itself.
     /// </summary>
     [Collection("Importer")]

@@ -13,7 +13,7 @@ using Xunit;
 namespace Import.Tests
 {
     /// <summary>
-    /// J6: MobileImportService.exe (copied beside the tests) run by mono-service as it runs for real:
+    /// MobileImportService.exe (copied beside the tests) run by mono-service as it runs for real:
     /// connection from HKLM SOFTWARE\Meldelia\Synovan, Importer started, ImportServiceInterface served
     /// over remoting on TCP 998 (the code's fixed port) as UnpackerService; SIGTERM stops it.
     /// </summary>

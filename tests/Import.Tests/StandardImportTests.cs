@@ -20,8 +20,8 @@ using Xunit;
 namespace Import.Tests
 {
     /// <summary>
-    /// J8: Standard files (binary layouts of 007 Standard/*.cs) dropped into the Standard folder and
-    /// taken by the running Importer; J7 on the service side through such a file; and the Standard
+    /// Standard files (binary layouts of 007 Standard/*.cs) dropped into the Standard folder and
+    /// taken by the running Importer; the service's Stop/Start through such a file; and the Standard
     /// rules that can break.
     /// </summary>
     [Collection("Importer")]

@@ -7,7 +7,7 @@ using Xunit;
 namespace Import.Tests
 {
     /// <summary>
-    /// J13: a Triacta settings file (.xml) creates the unit and its circuits as meters, each in its own
+    /// A Triacta settings file (.xml) creates the unit and its circuits as meters, each in its own
     /// socket; then a data file (.tr3) brings their interval, register and event readings.
     /// </summary>
     [Collection("Importer")]

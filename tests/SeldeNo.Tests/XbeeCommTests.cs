@@ -22,7 +22,7 @@ public class XbeeCommTests
         return xbee;
     }
 
-    [Fact] // J27: discover the nodes, pick one by its identifier (DN), send it data and read its answer from the buffer
+    [Fact] // Discover the nodes, pick one by its identifier (DN), send it data and read its answer from the buffer
     public void Discovers_nodes_sends_and_reads_the_answer()
     {
         using (Radio radio = new Radio())

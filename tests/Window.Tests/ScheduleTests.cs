@@ -19,7 +19,7 @@ using Xunit;
 namespace Window.Tests
 {
     /// <summary>
-    /// J4 and J5: export schedules made, listed, run, stopped and removed through the window, stored in the database,
+    /// Export schedules made, listed, run, stopped and removed through the window, stored in the database,
     /// run by the service's Exporter behind the remote control.
     /// </summary>
     [Collection("Window")]

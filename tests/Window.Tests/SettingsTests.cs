@@ -14,7 +14,7 @@ using Xunit;
 namespace Window.Tests
 {
     /// <summary>
-    /// J3: the import/export settings dialog loads the form of each node of its tree (Standard and Openway, which the
+    /// The import/export settings dialog loads the form of each node of its tree (Standard and Openway, which the
     /// tree lacks, open from the main window); each form saves what it shows and shows it again when loaded anew.
     /// The system settings of the database get their old values back afterwards.
     /// </summary>

@@ -20,7 +20,7 @@ using Xunit;
 
 namespace Winforms.Tests
 {
-    /// <summary>J28: the grid helpers of 016 on a grid with rows (WinForms under Xvfb).</summary>
+    /// <summary>The grid helpers of 016 on a grid with rows (WinForms under Xvfb).</summary>
     public class GridHelperTests : IDisposable
     {
         public class Meter

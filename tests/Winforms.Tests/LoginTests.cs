@@ -8,7 +8,7 @@ using Xunit;
 namespace Winforms.Tests
 {
     /// <summary>
-    /// J1 login against the private MariaDB (scripts/mariadb.sh start) through the Oracle stand-in; the seed user
+    /// Login against the private MariaDB (scripts/mariadb.sh start) through the Oracle stand-in; the seed user
     /// of 015's schema is admin/admin.
     /// </summary>
     public class LoginTests

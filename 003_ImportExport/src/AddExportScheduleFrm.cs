@@ -441,8 +441,17 @@ namespace ImportExport
                 schedule.ExportScheduleDevices.Add(d);
             }
 
-            // The edit path keeps the task id, so the existing record is modified rather than a
-            // new one added.
+            SetEditedTaskIds(schedule);
+
+            return schedule;
+        }
+
+        /// <summary>
+        /// The edit path keeps the task id, so the existing record is modified rather than a new one
+        /// added.
+        /// </summary>
+        private void SetEditedTaskIds(ExportSchedule schedule)
+        {
             if (editing)
             {
                 schedule.CommonTask.Id = this.schedule.CommonTaskId;
@@ -467,8 +476,6 @@ namespace ImportExport
                     }
                 }
             }
-
-            return schedule;
         }
 
         private ExportSchedule GetDeviceSchedule(string deviceId)
@@ -516,24 +523,7 @@ namespace ImportExport
                 schedule.ExportFileSetting = eset;
             }
 
-            if (editing)
-            {
-                schedule.CommonTask.Id = this.schedule.CommonTaskId;
-                if (cmbExportType.SelectedIndex == 4)
-                {
-                    schedule.ExportFileSetting.CommonTaskId = this.schedule.CommonTaskId;
-                }
-                else if (this.schedule.ExportFileSetting != null)
-                {
-                    schedule.ExportFileSetting = new ExportFileSetting();
-                    schedule.ExportFileSetting.FileSettings = new FileSettings();
-                    schedule.ExportFileSetting.CommonTaskId = this.schedule.CommonTaskId;
-                    schedule.ExportFileSetting.FileSettings.Prefix = string.Empty;
-                    schedule.ExportFileSetting.FileSettings.Suffix = string.Empty;
-                    schedule.ExportFileSetting.FileSettings.ApplicationCodeIndex = 0;
-                    schedule.ExportFileSetting.FileSettings.TransmissionTypeIndex = 0;
-                }
-            }
+            SetEditedTaskIds(schedule);
 
             return schedule;
         }

@@ -162,5 +162,23 @@ namespace Window.Tests
                 Ui.Run(() => Ui.Find<Button>(form, "btnOk").PerformClick()));
             Assert.Equal(stored, Ui.Find<TextBox>(Open("nodeMainFrame"), "tbExportFolder").Text);
         }
+
+        [Fact]
+        public void The_CMEP_form_saves_without_a_stored_format_or_a_stored_interval()
+        {
+            systemSettings.RemoveSystemSettings(systemSettings.GetSystemSettings().Find(s => s.ParameterName == "EXPORT_ONE_VALUE_TOTALIZED"));
+            string interval = ImportSettings.RemoteCMEPTimeInterval;
+            ImportSettings.RemoteCMEPTimeInterval = string.Empty;
+            try
+            {
+                Form form = Open("nodeCMEP");
+                Assert.Equal(new[] { Language.Caption_Done }, Ui.Run(() => Ui.Find<Button>(form, "btnOk").PerformClick()));
+            }
+            finally
+            {
+                ImportSettings.RemoteCMEPTimeInterval = interval;
+            }
+            Assert.Equal("TRADITIONAL_FORMAT", systemSettings.GetSystemSettings().Find(s => s.ParameterName == "EXPORT_ONE_VALUE_TOTALIZED").Value);
+        }
     }
 }

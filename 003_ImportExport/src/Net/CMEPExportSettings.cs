@@ -78,6 +78,12 @@ namespace ImportExport.Net
 
             var exportValue = systemSettings.Find(x => x.ParameterName == "EXPORT_ONE_VALUE_TOTALIZED");
 
+            if (exportValue == null)
+            {
+                exportValue = new SystemSetting() { ParameterName = "EXPORT_ONE_VALUE_TOTALIZED", Value = "TRADITIONAL_FORMAT" };
+                systemSettingsService.AddSystemSettings(exportValue);
+            }
+
             // Values that are not recognised fall back to the traditional format, which is also
             // the radio button checked in the designer.
             switch (exportValue.Value)
@@ -332,8 +338,8 @@ namespace ImportExport.Net
             // The spin editor allows whole numbers only, so the cast drops nothing.
             ImportSettings.RemoteCMEPTimeToWatch = (int)speTimeToWait.Value;
             // The localized caption is stored as is, which is what LoadData compares items
-            // against.
-            ImportSettings.RemoteCMEPTimeInterval = this.cmbIntervalToWait.EditValue.ToString();
+            // against; with no item chosen an empty text is stored.
+            ImportSettings.RemoteCMEPTimeInterval = Convert.ToString(this.cmbIntervalToWait.EditValue);
 
             PSMessageBox.Show(Language.Caption_Done, Language.Caption_Information, PSButtons.OK, PSIcon.Information);
         }

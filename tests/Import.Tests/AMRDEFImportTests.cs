@@ -132,5 +132,26 @@ namespace Import.Tests
             Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM CONFIG WHERE NOINS = @tag AND IDVAR = 'kWh Total'", ami, false));
             Assert.Equal(1, Registers(ami));
         }
+
+        [Fact]
+        public void Meters_without_account_with_a_master_without_tries_or_with_an_untimed_interval_reading_are_saved_with_their_other_readings()
+        {
+            // A stored master without tries, on a connection that takes no serial settings.
+            ImportedRows.AddDevice(tag + "R", "(UTC+00:00) Coordinated Universal Time");
+            ImportedRows.Scalar("UPDATE TOPOLOGY SET IDCONN = 'Unknown', TRIES = NULL WHERE NOINS = @tag", tag + "R", false);
+            string untimed = "<IntervalData><IntervalSpec UOM=\"kWh\" Direction=\"Delivered\" Multiplier=\"1\" Channel=\"1\" Interval=\"15\" /><Reading RawReading=\"1.5\" /></IntervalData>";
+            string document = Document(
+                Readings(tag + "A", tag + "U", Consumption(1)).Replace("AccountIdent=\"" + tag + "U\" ", ""),
+                Readings(tag + "B", tag + "T", Consumption(2)).Replace(" TimeZoneIndex=", " MasterMeterName=\"" + tag + "R\" MediaType=\"Unknown\" TimeZoneIndex="),
+                Readings(tag + "C", tag + "V", Consumption(3), untimed));
+
+            Assert.Equal("Success", Drop(tag + ".xml", document));
+
+            // The meter without an account takes its name as its socket.
+            Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM DEVICE_SOCKET_DATES WHERE IDSOCKET = @tag AND NOINS = @tag", tag + "A", false));
+            Assert.Equal(1, ImportedRows.Count("SELECT COUNT(*) FROM TOPOLOGY WHERE NOINS = @tag AND MASTER = '" + tag + "R'", tag + "B", false));
+            // The untimed interval block is ignored; the meter's consumption is kept.
+            Assert.Equal(1, Registers(tag + "C"));
+        }
     }
 }

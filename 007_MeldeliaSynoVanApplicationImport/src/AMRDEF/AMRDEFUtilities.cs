@@ -17,12 +17,11 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
     {
         public static DeviceDTO MapMeter(ExportMeterType meter, ITraceManager traceManager)
         {
-            // Trim is applied before the null check, so a missing AccountIdent throws right here,
-            // outside the try block, and is not reported through the trace manager.
-            string accountNo = meter.AccountIdent.Trim();
+            // A missing AccountIdent is taken as empty, so it falls back to the meter name below.
+            string accountNo = (meter.AccountIdent ?? string.Empty).Trim();
             try
             {
-                // An account made only of whitespace trims to empty and falls back to the meter
+                // A missing account, or one made only of whitespace, falls back to the meter
                 // name. This keeps AccountNo non-empty, and it later becomes the socket id.
                 if (string.IsNullOrEmpty(accountNo))
                 {
@@ -190,12 +189,13 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
                 }
             }
 
-            // The timeout is copied only when the master has one, so the device default stays
-            // otherwise. Tries is read through Value with no such check.
+            // The timeout and tries are copied only when the master has them, so the device
+            // defaults stay otherwise.
             if (deviceMaster.TimeOut.HasValue)
                 result.ConnectionSettings.TimeOut = deviceMaster.TimeOut.Value;
             // Tries is copied for every connection type, not only serial ones.
-            result.ConnectionSettings.Tries = deviceMaster.Tries.Value;
+            if (deviceMaster.Tries.HasValue)
+                result.ConnectionSettings.Tries = deviceMaster.Tries.Value;
         }
 
         public static DateTime GetDateTime(string dateString)
@@ -1350,28 +1350,25 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
                 foreach (LoadProfileReadingType loadProfileReading in intervalDataType.Reading)
                 {
                     // The unit and direction check sits inside the loop, so it runs only when
-                    // there is at least one reading. An empty Reading list returns an empty
-                    // sequence even for Unknown specs, while a non-empty one returns null for the
-                    // whole block.
+                    // there is at least one reading. Either way an Unknown spec gives an empty
+                    // sequence for the whole block.
                     if (intervalDataType.IntervalSpec.UOM == ConsumptionSpecTypeUOM.Unknown
                     || intervalDataType.IntervalSpec.Direction == ConsumptionSpecTypeDirection.Unknown)
                     {
                         device.ReadingsIgnored = true;
                         traceManager.TraceWarning(string.Format("IntervalData : Ignoring reading : {0} for device {1}, Unknown direction or UOM.", variableName, device.DeviceId),
                             "Reading Ignored");
-                        return null;
+                        return new List<ReadingDTO>();
                     }
 
                     // One reading without a timestamp discards the whole interval block, including
-                    // readings already mapped, because null is returned instead of the list.
-                    // Through AddRange in MapReadings, that null then raises, and the catch there
-                    // drops every reading of the meter.
+                    // readings already mapped; the meter's other readings are kept.
                     if (string.IsNullOrEmpty(loadProfileReading.TimeStamp))
                     {
                         device.ReadingsIgnored = true;
                         traceManager.TraceWarning(string.Format("IntervalData : Ignoring reading : {0} for device {1}, TimeStamp not found.", variableName, device.DeviceId),
                             "Reading Ignored");
-                        return null;
+                        return new List<ReadingDTO>();
                     }
 
                     ReadingDTO intervalReading = new ReadingDTO()

@@ -100,6 +100,10 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main
 
         public void Dispose()
         {
+            if (importTask != null && !importTask.IsCompleted)
+            {
+                importTask.Wait();
+            }
             document = null;
             importTask = null;
             if (traceManager != null)

@@ -695,7 +695,11 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.AMRDEF
         public void Dispose()
         {
             // FinishProcess may already have disposed and cleared the trace manager, hence the
-            // null check.
+            // null check; the worker is waited for, so it is done with it.
+            if (importThread != null && importThread.IsAlive)
+            {
+                importThread.Join();
+            }
             document = null;
             this.importThread = null;
             if (this.traceManager != null)

@@ -101,6 +101,10 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.CSV
 
         public void Dispose()
         {
+            if (this.importThread != null && this.importThread.IsAlive)
+            {
+                this.importThread.Join();
+            }
             this.importThread = null;
             if (this.traceManager != null)
             {

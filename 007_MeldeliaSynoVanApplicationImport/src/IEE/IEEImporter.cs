@@ -80,6 +80,10 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.IEE
 
         public void Dispose()
         {
+            if (importThread != null && importThread.IsAlive)
+            {
+                importThread.Join();
+            }
             importThread = null;
             if (traceManager != null)
             {

@@ -121,6 +121,10 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.MeterSync
         /// </summary>
         public void Dispose()
         {
+            if (_importThread != null && _importThread.IsAlive)
+            {
+                _importThread.Join();
+            }
             _fileContent = null;
             _importThread = null;
             if (_traceManager != null)

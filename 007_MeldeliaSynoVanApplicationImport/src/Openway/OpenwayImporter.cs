@@ -174,6 +174,10 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Openway
 
         public void Dispose()
         {
+            if (importThread != null && importThread.IsAlive)
+            {
+                importThread.Join();
+            }
             importThread = null;
             if (traceManager != null)
             {

@@ -99,7 +99,11 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.Triacta
         /// </summary>
         public void Dispose()
         {
-            // The import thread is not stopped here; only the reference is dropped.
+            // The import thread is waited for, not stopped, before its reference is dropped.
+            if (this.importThread != null && this.importThread.IsAlive)
+            {
+                this.importThread.Join();
+            }
             this.importThread = null;
             if (this.traceManager != null)
             {

@@ -236,6 +236,7 @@ namespace Meldelia.SynoVan.Infrastructure.Data.MainModule.CustomRepositories
                 waveFormAvailableEvents.Clear();
                 return waveFormAvailableEvents;
             }
+            finally { if (reader != null) reader.Close(); adapter.CloseConnection(); }
         }
 
 

@@ -348,8 +348,8 @@ namespace Meldelia.SynoVan.Application.ImportExport.Main.SMC
         }
 
         /// <summary>
-        /// Does not close the input StreamReader, so the file handle stays open until it is
-        /// finalized.
+        /// Does not close the input StreamReader; POIFSFileSystem has already closed its stream
+        /// once read, whether the read succeeded or not.
         /// </summary>
         public void Dispose()
         {
